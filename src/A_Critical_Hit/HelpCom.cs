@@ -1,0 +1,28 @@
+using FairyGUI;
+using UnityEngine;
+
+namespace UIBase.Ranking
+{
+	public class UIBaseHelpCom : GComponent
+	{
+		public const string URL = "ui://w8kqyycwdjpz1t";
+
+		public GComponent m_frameInfo;
+
+		public UIBaseHelpCom()
+		{
+		}
+
+		public static UIBaseHelpCom CreateInstance()
+		{
+			return (UIBaseHelpCom)UIPackage.CreateObject("Ranking", "HelpCom");
+		}
+
+		public override void ConstructFromXML(FairyGUI.Utils.XML xml)
+		{
+			base.ConstructFromXML(xml);
+
+			m_frameInfo = (GComponent)GetChildAt(0);
+		}
+	}
+}

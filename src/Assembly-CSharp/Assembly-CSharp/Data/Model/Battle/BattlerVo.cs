@@ -1,0 +1,7 @@
+namespace Data.Model.Battle
+{
+    public class BattlerVo
+    {
+        public int ShootCount;
+    }
+}

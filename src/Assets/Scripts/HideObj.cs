@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class HideObj : MonoBehaviour {
+
+	public void HideThis(){
+		gameObject.SetActive (false);
+	}
+}

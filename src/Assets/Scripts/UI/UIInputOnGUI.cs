@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[RequireComponent(typeof(UIInput))]
+public class UIInputOnGUI : MonoBehaviour
+{
+}

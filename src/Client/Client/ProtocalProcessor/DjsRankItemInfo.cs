@@ -1,0 +1,14 @@
+public class DjsRankItemInfo
+{
+	public int Uin;
+
+	public string Name;
+
+	public short FaceId;
+
+	public int Score;
+
+	public short Rank;
+
+	public short Vip;
+}

@@ -1,0 +1,10 @@
+using Core;
+namespace Notifys
+{
+    public class CommonNotify
+    {
+        public const string RevHornText = "CommonNotify_RevHornText";
+
+        public const string UpdateSwitch = "CommonNotify_UpdateSwitch";
+    }
+}

@@ -1,0 +1,8 @@
+using Core;
+namespace Notifys
+{
+    public class GuideNotify
+    {
+        public const string FinishGuide = "GuideNotify_FinishGuide";
+    }
+}

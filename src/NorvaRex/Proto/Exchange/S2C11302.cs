@@ -1,0 +1,20 @@
+using Core.Net;
+using Core.IO;
+
+namespace Protocol.Exchange
+{
+    public class S2C11302 : MessageBase
+    {
+        public int Result;
+
+        override public uint GetMsgId()
+        {
+            return 11302;
+        }
+
+        override public void UnPackMsg(IByteArrayReader reader)
+        {
+            reader.ReadI32(ref Result);
+        }
+    };
+}

@@ -1,0 +1,24 @@
+using System.Runtime.CompilerServices;
+using Core.Net;
+using Core.IO;
+
+namespace Protocol.Room {
+	public class S2C10109 : MessageBase {
+		public int Uin;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public S2C10109()
+			: base((ushort)0, (ushort)0) {
+					}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override uint GetMsgId() {
+			return 10109;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void UnPackMsg(IByteArrayReader reader) {
+			reader.ReadI32(ref Uin);
+		}
+	}
+}

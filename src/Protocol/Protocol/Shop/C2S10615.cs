@@ -1,0 +1,35 @@
+using System.Runtime.CompilerServices;
+using Core.Net;
+using Core.IO;
+
+namespace Protocol.Shop {
+	/// <summary>
+	/// huawei充值
+	/// </summary>
+	public class C2S10615 : MessageBase {
+		/// <summary>
+		/// 代币编号
+		/// </summary>
+		public int GoodsId;
+		/// <summary>
+		/// 设备ID
+		/// </summary>
+		public string DeviceId;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public C2S10615()
+			: base((ushort)0, (ushort)0) {
+					}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override uint GetMsgId() {
+			return 10615;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void PackMsg(IByteArrayWriter writer) {
+			writer.WriteI32(GoodsId);
+			writer.WriteStr(DeviceId, -1);
+		}
+	}
+}

@@ -1,0 +1,66 @@
+using Core;
+using FairyGUI;
+using FairyGUI.Extend;
+using Protocol.Common;
+using UIBase.Common;
+using UnityEngine;
+
+namespace Module.Common.View
+{
+    public abstract class BaseFunBtn : Disposer
+    {
+        protected GComponent Btn;
+
+        private Tips mTips;
+        private Controller mController;
+
+        private int[] mTestRedPointArr;
+
+        protected abstract void OnClick();
+
+        public void ShowTips(string tips, float showTime = 2)
+        {
+            if (null == mTips)
+            {
+                UnityEngine.Debug.LogError("按钮Tips组件不存在！");
+                return;
+            }
+            mTips.m_cType.selectedIndex = 2;
+            mTips.ShowTips(tips, showTime);
+        }
+
+        public void Update()
+        {
+            if (mTestRedPointArr.Length <= 0)
+            {
+                return;
+            }
+            if (null == mController)
+            {
+                return;
+            }
+            var isTip = false;
+            var len = GameMgr.attentionPoint.Length;
+            for (int indexI = 0; indexI < mTestRedPointArr.Length; indexI++)
+            {
+                var i = mTestRedPointArr[indexI];
+                if (i < 0 || i >= len) continue;
+                if (!GameMgr.attentionPoint[i]) continue;
+                isTip = true;
+                break;
+            }
+            mController.selectedPage = isTip ? "HaveTips" : "NoTips";
+        }
+        
+        private void RemoveFromStageHandler()
+        {
+        }
+
+        protected override void OnDispose()
+        {
+            Btn.onRemovedFromStage.Remove(RemoveFromStageHandler);
+            Btn.onClick.Remove(OnClick);
+            Btn = null;
+        }
+    }
+}

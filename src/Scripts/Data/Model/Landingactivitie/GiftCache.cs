@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using Core;
+using Data.CfgData.Dao;
+using Data.Model.Landingactivitie;
+
+namespace Data.Model.Landingactivitie
+{
+    public class GiftCache : Singleton<GiftCache> , ICache
+    {
+       
+        public List<int> GiftsCacheList;
+        public void Reset()
+        {
+            GiftsCacheList.Clear();
+        }
+    }
+}
