@@ -1,7 +1,7 @@
 using Core;
 using Core.Module;
 using Core.Net;
-using Data.AppCache;
+using static Data.AppCache;
 using Data.Model.Item;
 using Enums;
 using Helpers;
@@ -148,7 +148,7 @@ namespace Module.GemMall
                             isAwarded = true;
                             displayAwardObjs = new List<AwardObjVo>(1);
                             AwardObjVo awardObj = new AwardObjVo();
-                            ItemVo itemVo = ItemCache.Inst.GetItemVoById(1003);
+                            ItemVo itemVo = Data.AppCache.ItemCache.GetItemVoById(1003);
                             awardObj.Icon = itemVo.Cfg.icon;
                             awardObj.Count = goodsInfo.Units;
                             displayAwardObjs.Add(awardObj);

@@ -7,7 +7,7 @@ public class OpenMgr : MonoBehaviour {
 		AudioMgr.GetInstance().PlayMusic("op_bgm", false, true);
 		GameMgr.GetInstance();
 		if (ResMgr.GetInstance().loadFromAssetBundle){
-			if (GameMgr.hasSyncRes == false){
+			if (GameMgr.hasSyncRes == 0){
 				StartCoroutine(SyncRes());
 			}
 		}

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using Module.Log;
 using Helpers;
 using Core;
 using System.Reflection;

@@ -15,9 +15,7 @@ using Managers;
 using Module.Battle;
 using Module.Battle.EntityComps;
 using Module.Chat;
-using Module.Hero;
 using Module.Item;
-using Module.Skill;
 using Notifys;
 using Protocol.Common;
 using Protocol.Item;
@@ -97,7 +95,7 @@ namespace Module.Warhead
         {
         }
 
-        public void ReqUpdateRanks(int beginRank, int count)
+        public void ReqUpdateRanks(int beginRank = 1, int count = 3)
         {
             var req = new C2S11508();
             req.BeginRank = beginRank;

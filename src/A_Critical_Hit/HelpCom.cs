@@ -7,7 +7,7 @@ namespace UIBase.Ranking
 	{
 		public const string URL = "ui://w8kqyycwdjpz1t";
 
-		public GComponent m_frameInfo;
+		public UIBase.Common.UIBaseInfoFrame m_frameInfo;
 
 		public UIBaseHelpCom()
 		{
@@ -22,7 +22,7 @@ namespace UIBase.Ranking
 		{
 			base.ConstructFromXML(xml);
 
-			m_frameInfo = (GComponent)GetChildAt(0);
+			m_frameInfo = (UIBase.Common.UIBaseInfoFrame)GetChildAt(0);
 		}
 	}
 }

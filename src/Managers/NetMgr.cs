@@ -25,7 +25,7 @@ namespace Managers
         {
             get
             {
-                if (mInst == null) new NetMgr();
+                if (mInst == null) mInst = new NetMgr();
                 return mInst;
             }
         }

@@ -269,7 +269,7 @@ namespace Core.Panel
         /// </summary>
         /// <param name="panelName">要打开的面板名字</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public bool OpenPanel(string panelName, object[] paramList = null)
+        public bool OpenPanel(string panelName, params object[] paramList)
         {
             mLastAllClosedPanelsCache = null;
 

@@ -25,7 +25,7 @@ using Data.CfgData.Dao;
 using Data.CfgData.View;
 using Protocol.Vip;
 using Module.Guide;
-using Module.Common.View.MsgBox;
+using static Module.Common.View.MsgBox;
 using Module.QQGift;
 using Protocol.Activity;
 using Protocol.Share;

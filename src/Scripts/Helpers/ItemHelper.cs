@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Data.AppCache;
+using static Data.AppCache;
 using Data.Model.Item;
 using FairyGUI;
 using System.Text;
@@ -62,7 +62,7 @@ namespace Helpers
                 {
                     AwardObjVo vo = new AwardObjVo();
                     Protocol.Common.ItemInfo info = itemRewards[i];
-                    ItemVo itemVo = ItemCache.GetItemVoById(info.Id);
+                    ItemVo itemVo = Data.AppCache.ItemCache.GetItemVoById(info.Id);
                     if (itemVo != null)
                     { 
                         vo.Icon = itemVo.Cfg.icon;

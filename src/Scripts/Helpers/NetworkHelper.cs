@@ -13,7 +13,7 @@ namespace Helpers
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetIpAddress()
         {
-            return Network.player.ipAddress;
+            return UnityEngine.Legacy.Network.player.ipAddress;
         }
 
 

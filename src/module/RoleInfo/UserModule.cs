@@ -12,7 +12,7 @@ using GODLogin.Protocol;
 using ToSimpleWrap;
 using Module.RoleInfo.Enum;
 using Module.RoleInfo.View;
-using Module.Common.View.MsgBox;
+using static Module.Common.View.MsgBox;
 using Module.Item;
 using Core;
 using Protocol.Exchange;

@@ -6,14 +6,14 @@ using Core.Panel;
 using Core.Utils;
 using Managers;
 using UIEvent;
-using LoaderState = Core.Module.BaseModule.LoaderState;
-using Module.Common.View.MsgBox;
+using static Module.Common.View.MsgBox;
+using Module.Common.View;
 using UIBase.Room;
 using UIBase.GrandPrix;
 using UnityEngine;
 using Protocol.Base;
 using Protocol.Item;
-using Data.AppCache;
+using static Data.AppCache;
 using Data.CfgData;
 using FairyGUI;
 using Core.Interface;
@@ -125,7 +125,7 @@ namespace Module.Room
 
                 GameMgr.curRoom = revMsg.ZoneId;
 
-                Data.CfgData.RoomListData configRoom = Core.Singleton<Data.CfgData.Dao.RoomListDao>.Inst.GetCurRoom();
+                RoomListData configRoom = Core.Singleton<Data.CfgData.Dao.RoomListDao>.Inst.GetCurRoom();
 
                 GameMgr.curHero = GameMgr.GetHeroIdByParam(GameMgr.CurHeroType, configRoom.HeroLvMin);
 
@@ -172,7 +172,7 @@ namespace Module.Room
             ClearCutSceneAnim();
         }
 
-        private bool PlayCutSceneAnim(Data.CfgData.RoomListData roomCfg)
+        private bool PlayCutSceneAnim(RoomListData roomCfg)
         {
             PanelMgr.BackLock = true;
 
@@ -344,14 +344,14 @@ namespace Module.Room
             mEnterRoomTimeout = Time.realtimeSinceStartup + 3f;
             AudioMgr.Inst.PlaySound("roomin");
 
-            Data.CfgData.RoomListData room = Core.Singleton<Data.CfgData.Dao.RoomListDao>.Inst.GetCfg(roomId);
+            RoomListData room = Core.Singleton<Data.CfgData.Dao.RoomListDao>.Inst.GetCfg(roomId);
             if (room == null)
             {
                 UnityEngine.Debug.LogError("当前房间的配置不存在: " + GameMgr.curRoom);
                 return false;
             }
 
-            Data.CfgData.RankData rankData = Core.Singleton<DataMgr>.Inst.GetRankData(room.rankLimitMin);
+            RankData rankData = Core.Singleton<DataMgr>.Inst.GetRankData(room.rankLimitMin);
             string rankName;
             if (rankData != null)
             {

@@ -176,7 +176,7 @@ namespace Module.VIP
             }
         }
 
-        public void BackVipPanel(bool bVisible)
+        public void BackVipPanel(bool bVisible = false)
         {
             DispatchEvent(VIP.Event.VIPEvent.DisplayVipWeapon, bVisible);
         }

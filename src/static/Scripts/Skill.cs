@@ -48,7 +48,7 @@ public class Skill : MonoBehaviour
 
 	private float missileSpeed;
 
-	private List<Monster> beHurtMonsters;
+	private List<Monster> beHurtMonsters = new List<Monster>();
 
 	public int Id;
 

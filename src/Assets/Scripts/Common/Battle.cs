@@ -138,7 +138,7 @@ public class Battle : MonSingleton<Battle>
                 this.LoadHero(GameMgr.curHero);
                 break;
             case 3:
-                Camera.main.gameObject.AddComponent<BombMgr>();
+                mDefBattleMgr = Camera.main.gameObject.AddComponent<BombMgr>();
                 UIMgr.LoadUI(UIMgr.UiBattleStory, false, false);
                 // 加载英雄
                 this.LoadHero(GameMgr.curHero);

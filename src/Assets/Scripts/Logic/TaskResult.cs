@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Core;
 
 //任务结束
 public class TaskResult : MonoBehaviour

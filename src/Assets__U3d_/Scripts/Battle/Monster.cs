@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using ProtoMsg;
-using Data.Helpers;
 using Data.Model.Battle;
 using DG.Tweening;
 using Helpers;

@@ -27,8 +27,10 @@ namespace Helpers
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static void ShowMsgBox2( string msg, string title = "提示", Action<MsgBox> callback = null, Module.Common.View.MsgBox.Button btn = Module.Common.View.MsgBox.Button.Ok,
-			string btn1Name = "确认", string btn2Name = "取消", bool showSelect = false, object data = null )
+			string btn1Name = "确认", string btn2Name = "取消", bool showSelect = false, object data = null, string checkKey = null )
 		{
+			if ( checkKey != null )
+				data = new object[] { data, checkKey };
 			PanelMgr.Inst.OpenPanel( "MsgBoxPanel", msg, title, callback, btn, btn1Name, btn2Name, showSelect, data );
 		}
 

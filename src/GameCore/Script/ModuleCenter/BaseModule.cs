@@ -202,7 +202,7 @@ namespace Core.Module
         }
 
         /// <summary> 派发事件 </summary>
-        protected void DispatchEvent(string type, object data = null)
+        protected void DispatchEvent(string type, params object[] data)
         {
             if (mDispatcher.Disposed)
             {
@@ -267,7 +267,7 @@ namespace Core.Module
         }
 
         /// <summary> 打开面板 </summary>
-        protected bool OpenPanel(string panelName, object[] paramList = null)
+        protected bool OpenPanel(string panelName, params object[] paramList)
         {
             return PanelMgr.Inst.OpenPanel(panelName, paramList);
         }
@@ -292,5 +292,8 @@ namespace Core.Module
 
         protected Log.ILogger mLogger;
         protected string ListenerGroupName;
+
+        /// <summary> 模块的加载方式 </summary>
+        protected event Func<ModuleLoadType> LoadModuleHandler;
     }
 }

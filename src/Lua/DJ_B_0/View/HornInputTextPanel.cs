@@ -11,7 +11,6 @@ using Core.Module;
 using Data.Model.Config;
 using Data.Model.Space;
 using Data.Model.Team;
-using Data.Protocol;
 using Game.Ctrl;
 using Game.Helper;
 using Game.View;
@@ -94,7 +93,7 @@ namespace Module.Room.View
 		/// <param name="button"></param>
 		private void BuyHornHandler(MsgBox.Button button)
 		{
-			if (button == MsgBox.Button.OK) 
+			if (button == MsgBox.Button.Ok) 
 			{
 				MonSingleton<BuyModule>.Inst.ShowMallPanel (ShopTypes.SLT_Item);
 				Close ();
@@ -162,7 +161,7 @@ namespace Module.Room.View
 		/// <param name="button"></param>
 		private void IsEnterSendHorn(Module.Common.View.MsgBox.Button button)
 		{
-			if (button == Module.Common.View.MsgBox.Button.OK) 
+			if (button == Module.Common.View.MsgBox.Button.Ok) 
 			{
 				var content = m_txtHornInput.text;
 				var roomType = 1;

@@ -293,6 +293,24 @@ public class Hero : MonoBehaviour
         return skill;
     }
 
+    //开炮：从炮口朝目标发射一颗子弹，返回是否发射，bulletId为子弹编号
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public bool Shoot(Vector3 tarPos, out int bulletId, bool server = true)
+    {
+        bulletId = 0;
+        PointAt(tarPos);
+        SkillData sData = skillData[curState];
+        if (mPaokouTran == null || sData == null)
+            return false;
+        Skill skill = InstantiateAndShoot(server, mPaokouTran, tarPos, sData);
+        if (skill == null)
+            return false;
+        bulletId = skill.Id;
+        if (IsSelf && !string.IsNullOrEmpty(sData.sound1) && AudioMgr.GetInstance() != null)
+            AudioMgr.GetInstance().PlaySound(sData.sound1, false, true, 1f, false);
+        return true;
+    }
+
     //主动技能可以同屏并发生成多发
     [MethodImpl(MethodImplOptions.NoInlining)]
     void DelayShoot5()

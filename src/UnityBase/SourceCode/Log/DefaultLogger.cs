@@ -27,6 +27,25 @@ namespace Log
         {
         }
 
+        public DefaultLogger(string name)
+        {
+            mName = name;
+            LogMap[name] = true;
+            if (DefaultShow)
+            {
+                WhiteList[name + "&Info"] = true;
+                WhiteList[name + "&Debug"] = true;
+            }
+            if (DefaultShowWarning)
+            {
+                WhiteList[name + "&Warning"] = true;
+            }
+            if (DefaultShowError)
+            {
+                WhiteList[name + "&Error"] = true;
+            }
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void LogInfo(string msg, string path = null)
         {

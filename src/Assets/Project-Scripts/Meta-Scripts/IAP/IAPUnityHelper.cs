@@ -9,8 +9,6 @@ using Managers;
 using Protocol.Login;
 using SimpleJSON;
 using UnityEngine;
-using GirlDetailHelper = Module.GirlDetail.GirlDetailHelper;
-using PlayerPrefs = PlayerPrefsEx;
 
 public class IAPUnityHelper : MonSingleton<IAPUnityHelper>
 {

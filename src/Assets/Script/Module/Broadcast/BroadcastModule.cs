@@ -1,6 +1,6 @@
 using Core;
 using Core.Module;
-using Data.AppCache;
+using static Data.AppCache;
 using Data.CfgData.Dao;
 using Protocol.Share;
 

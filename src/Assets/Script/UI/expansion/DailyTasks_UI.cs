@@ -105,7 +105,7 @@ public class DailyTasks_UI : Core.MonSingleton<DailyTasks_UI>, IMonPanel
         for (int n = 0; n < DailyMgr.GetInstance().dailyTaskInfos.Count; ++n)
         {
             this.dailyInfo = DailyMgr.GetInstance().dailyTaskInfos[n];
-            DailyMgr.DailyTaskProgress[] progress = dailyInfo.targets;
+            DailyMgr.TaskInfo[] progress = dailyInfo.targets;
 
             this.dailylist = UIMgr.LoadUI(UIMgr.UiDailyList, true).transform;
 

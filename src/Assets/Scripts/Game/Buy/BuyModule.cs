@@ -172,6 +172,15 @@ namespace Module.Buy
             mBuyCallback = null;
         }
 
+        /**@brief 界面关闭时取消它的购买回调 */
+        public void ClearBuyCallback(Action<BuyResultVo> callback)
+        {
+            if (mBuyCallback == callback)
+            {
+                mBuyCallback = null;
+            }
+        }
+
         private void BuyReponseHandler(S2C10616 revMsg)
         {
             mCurButTimeout = 0;
@@ -383,9 +392,9 @@ namespace Module.Buy
          */
         private void ChangeNetworkState(bool isStop)
         {
-            if (MonSingleton<Battle>.IsExist(true))
+            if (MonSingleton<global::Battle>.IsExist(true))
             {
-                MonSingleton<Battle>.Inst.ApplePayDontPause = isStop;
+                MonSingleton<global::Battle>.Inst.ApplePayDontPause = isStop;
             }
             Singleton<GlobalClient>.Inst.showLoading = isStop;
             NetMgr.Inst.StopCheckAfkAndBuff(isStop);

@@ -5,7 +5,7 @@ using Module.RankingList.RankReward;
 using Module.Statistics;
 using System.Collections.Generic;
 using System;
-using Data.AppCache;
+using static Data.AppCache;
 using Module.Task.TaskReward;
 
 /// <summary>
@@ -56,14 +56,14 @@ public class DailyMgr
 		return instance;
 	}
 
-	public List<DailyTaskInfo> dailyTaskInfos;
-	SortedList dailyTaskInfosTmp;
+	public List<DailyTaskInfo> dailyTaskInfos = new List<DailyTaskInfo>();
+	SortedList dailyTaskInfosTmp = new SortedList();
 	//活动倒计时时间
 	public float remainTime;
 	// 领取后奖励
-	public List<DailyTaskAward> dailyTaskAward;
+	public List<DailyTaskAward> dailyTaskAward = new List<DailyTaskAward>();
 	// 看广告领取后奖励
-	public List<DailyTaskAward> dailyTaskAwardGet;
+	public List<DailyTaskAward> dailyTaskAwardGet = new List<DailyTaskAward>();
 
 	DailyData getData;
 

@@ -1,4 +1,4 @@
-using Data.AppCache;
+using static Data.AppCache;
 
 namespace Module.Ranking
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Core.Module;
 using Enums;
 using DG.Tweening;
-using Data.AppCache;
+using static Data.AppCache;
 using Protocol.Attr;
 using Protocol.Common;
 

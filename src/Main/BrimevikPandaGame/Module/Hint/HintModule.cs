@@ -6,7 +6,7 @@ using Core.Module;
 using Core.Panel;
 using Core.Utils;
 using Data;
-using Data.AppCache;
+using static Data.AppCache;
 using Data.Model.Item;
 using Data.Model.Pay;
 using Helpers;

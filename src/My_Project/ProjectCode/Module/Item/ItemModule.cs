@@ -212,7 +212,7 @@ namespace Module.Item
 
         private void UseItemHandler(S2C10211 revMsg)
         {
-            Hero hero = Battle.GetInstance().GetHero(revMsg.Uin);
+            Hero hero = global::Battle.GetInstance().GetHero(revMsg.Uin);
 
             var revUserIsSelf = revMsg.Uin == GameMgr.userID;
             if (hero == null)

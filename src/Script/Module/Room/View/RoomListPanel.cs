@@ -21,6 +21,7 @@ using Module.VIP;
 using Helpers.HandlerByTime;
 using Data.User;
 using Module.Room;
+using Module.Room.Event;
 using Core.Rsp;
 using Module.Notice;
 using Module.Energy;

@@ -17,7 +17,6 @@ using UIBase.Common;
 using UnityEngine.Profiling;
 using UnityEngine.SceneManagement;
 using Component = UnityEngine.Component;
-using GUtils = GUIs.GUtils;
 using Object = UnityEngine.Object;
 
 namespace Module.Common

@@ -15,6 +15,22 @@ namespace Data.Model.Item
         public HistoryGiveUserVo HistoryGiveUserVo;
         public float TradeRate;
 
+        public ItemCache()
+        {
+            mItems = new List<ItemVo>();
+            mSkills = new List<ItemVo>();
+            foreach (var cfg in ItemDao.Inst.GetCfgs())
+            {
+                ItemVo itemVo = new ItemVo();
+                itemVo.SetData(cfg.id, 0);
+                mItems.Add(itemVo);
+                mSkills.Add(itemVo);
+            }
+            mItems.Sort(ItemSort);
+            mSkills.Sort(ItemSort);
+            Reset();
+        }
+
         public List<ItemVo> Skills
         {
             get { return mSkills; }

@@ -8,7 +8,7 @@ namespace Data.Model.Landingactivitie
     public class GiftCache : Singleton<GiftCache> , ICache
     {
        
-        public List<int> GiftsCacheList;
+        public List<int> GiftsCacheList = new List<int>();
         public void Reset()
         {
             GiftsCacheList.Clear();

@@ -7,7 +7,7 @@ namespace Data.Model.Mail
     {
         public const int MaxMailCount = 50;
 
-        public List<MailVo> MailList;
+        public List<MailVo> MailList = new List<MailVo>();
 
         public MailVo GetMailVoById(uint id)
         {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Core;
-using Core.Component;
-using Module.Log;
 using UIBase.Battle;
 using DG.Tweening;
 

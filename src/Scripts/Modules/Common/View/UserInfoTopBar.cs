@@ -1,7 +1,7 @@
 using Core;
 using Core.Module;
 using Core.Panel;
-using Data.AppCache;
+using static Data.AppCache;
 using Data.Model.User;
 using FairyGUI;
 using FairyGUI.Utils;
@@ -69,7 +69,7 @@ namespace Module.Common.View
 
         private void UpdateUi(CallbackVo callbackVo)
         {
-            UserInfoVo self = UserCache.Self;
+            UserInfoVo self = Data.AppCache.UserCache.Self;
             m_labGoldCount.text = GameMgr.gold.ToString();
             m_labDiamondCount.text = GameMgr.diamond.ToString();
             m_labGemCount.text = GameMgr.gem.ToString();

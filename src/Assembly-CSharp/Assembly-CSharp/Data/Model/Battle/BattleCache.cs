@@ -8,13 +8,13 @@ namespace Data.Model.Battle
 {
     public class BattleCache : Singleton<BattleCache>, ICache
     {
-        public BattlerVo Self;
-        public Dictionary<int, float> MonDieTimeMap;
-        public Dictionary<Transform, Monster> Trans2MonDic;
+        public BattlerVo Self = new BattlerVo();
+        public Dictionary<int, float> MonDieTimeMap = new Dictionary<int, float>();
+        public Dictionary<Transform, Monster> Trans2MonDic = new Dictionary<Transform, Monster>();
         public float ShowSkillGuidTime;
-        public EnterBattleVo EnterBattleVo;
+        public EnterBattleVo EnterBattleVo = new EnterBattleVo();
 
-        public GrandPrixVo GrandPrixVo;
+        public GrandPrixVo GrandPrixVo = new GrandPrixVo();
         public bool IsDjsScene { [MethodImpl(MethodImplOptions.NoInlining)] get { return GameMgr.curRoom == 1; } }
         public bool IsAutoShoot;
 

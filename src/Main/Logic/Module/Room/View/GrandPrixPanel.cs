@@ -21,7 +21,6 @@ using UIBase.Item;
 using UnityEngine;
 using Data.CfgData.Dao;
 using Data.CfgData.Excel;
-using Data.AppCache.Battle;
 using Event.UI;
 using Helpers;
 using Managers;

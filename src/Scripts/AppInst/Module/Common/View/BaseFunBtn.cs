@@ -16,6 +16,35 @@ namespace Module.Common.View
 
         private int[] mTestRedPointArr;
 
+        protected BaseFunBtn(GComponent btn, params int[] testRedPointArr)
+        {
+            Btn = btn;
+            mTestRedPointArr = testRedPointArr ?? new int[0];
+            if (Btn == null)
+            {
+                return;
+            }
+            // 红点控制器(HaveTips/NoTips页)和气泡提示
+            foreach (Controller c in Btn.Controllers)
+            {
+                if (c.HasPage("HaveTips"))
+                {
+                    mController = c;
+                    break;
+                }
+            }
+            for (int i = 0; i < Btn.numChildren; i++)
+            {
+                mTips = Btn.GetChildAt(i) as Tips;
+                if (mTips != null)
+                {
+                    break;
+                }
+            }
+            Btn.onClick.Add(OnClick);
+            Btn.onRemovedFromStage.Add(RemoveFromStageHandler);
+        }
+
         protected abstract void OnClick();
 
         public void ShowTips(string tips, float showTime = 2)

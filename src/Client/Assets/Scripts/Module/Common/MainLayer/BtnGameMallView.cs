@@ -1,6 +1,6 @@
 using Core;
 using Core.Module;
-using Data.AppCache;
+using static Data.AppCache;
 using Data.Model.Broadcast;
 using DG.Tweening;
 using FairyGUI;

@@ -1,6 +1,6 @@
 using Core;
 using Core.Module;
-using Data.AppCache;
+using static Data.AppCache;
 using FairyGUI;
 using Module.GemMall;
 using Module.Common;
@@ -10,6 +10,12 @@ namespace Module.Common
 {
     public class BtnExchangeMallView : Module.Common.View.BaseFunBtn
     {
+        public BtnExchangeMallView(GComponent btn) : base(btn)
+        {
+            Singleton<ModuleMgr>.Inst.AddNotifyListener("CommonNotify_UpdateSwitch", UpdateSwitchHandler);
+            UpdateSwitchHandler(null);
+        }
+
         private void UpdateSwitchHandler( CallbackVo callbackVo )
         {
             if ( GemMallCache.CanOpen )

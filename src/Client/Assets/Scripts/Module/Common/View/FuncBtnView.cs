@@ -11,9 +11,10 @@ namespace Module.Common.View
         public Action<GComponent> OnClickCallback;
         private GComponent mButton;
 
-        public FuncBtnView(GComponent btn, Action<GComponent> onClickCallback = null, int[] testRedPointArr = null) :
+        public FuncBtnView(GComponent btn, Action<GComponent> onClickCallback = null, params int[] testRedPointArr) :
             base(btn, testRedPointArr)
         {
+            mButton = btn;
             OnClickCallback = onClickCallback;
         }
 

@@ -21,6 +21,7 @@ namespace UIBase.RoleInfo
 		public GTextInput m_txtPwd;
 		public GTextField m_txtUserName_5;
 		public GTextInput m_txtPwd2;
+		public GObject xe;
 
 		public static UIBaseBindPhonePanel CreateInstance()
 		{
@@ -44,6 +45,7 @@ namespace UIBase.RoleInfo
 			m_txtPwd = (GTextInput)GetChildAt(15);
 			m_txtUserName_5 = (GTextField)GetChildAt(16);
 			m_txtPwd2 = (GTextInput)GetChildAt(18);
+			xe = GetChildAt(19);
 		}
 	}
 }

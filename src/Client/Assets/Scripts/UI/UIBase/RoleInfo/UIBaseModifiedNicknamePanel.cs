@@ -10,6 +10,7 @@ namespace UIBase.RoleInfo
 		public const string URL = "ui://den2pixmauuti";
 		public GComponent m_windows;
 		public GTextField m_t12;
+		public GObject xe;
 		public GTextInput m_txtCode;
 		public GComponent m_btnUnsetPwdOk;
 		public GTextField m_txtTips;
@@ -26,6 +27,7 @@ namespace UIBase.RoleInfo
 			
 			m_windows = (GComponent)GetChildAt(1);
 			m_t12 = (GTextField)GetChildAt(2);
+			xe = GetChildAt(3);
 			m_txtCode = (GTextInput)GetChildAt(4);
 			m_btnUnsetPwdOk = (GComponent)GetChildAt(5);
 			m_txtTips = (GTextField)GetChildAt(6);

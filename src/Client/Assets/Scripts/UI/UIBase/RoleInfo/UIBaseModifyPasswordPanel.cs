@@ -18,6 +18,7 @@ namespace UIBase.RoleInfo
 		public GTextInput m_txtNewPwd;
 		public GTextField m_txtUserName_4;
 		public GTextInput m_txtNewPwd2;
+		public GObject xe;
 
 		public static UIBaseModifyPasswordPanel CreateInstance()
 		{
@@ -38,6 +39,7 @@ namespace UIBase.RoleInfo
 			m_txtNewPwd = (GTextInput)GetChildAt(10);
 			m_txtUserName_4 = (GTextField)GetChildAt(11);
 			m_txtNewPwd2 = (GTextInput)GetChildAt(13);
+			xe = GetChildAt(14);
 		}
 	}
 }

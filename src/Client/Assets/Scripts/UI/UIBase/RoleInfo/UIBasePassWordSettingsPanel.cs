@@ -11,6 +11,7 @@ namespace UIBase.RoleInfo
 		public GComponent m_windows;
 		public GComponent m_btnSetPwd;
 		public GComponent m_btnGetCode;
+		public GTextField m_txtError;
 		public GTextInput m_txtPwd1;
 		public GTextInput m_txtPwd2;
 		public GTextInput m_txtCode;
@@ -28,6 +29,7 @@ namespace UIBase.RoleInfo
 			m_windows = (GComponent)GetChildAt(1);
 			m_btnSetPwd = (GComponent)GetChildAt(8);
 			m_btnGetCode = (GComponent)GetChildAt(9);
+			m_txtError = (GTextField)GetChildAt(10);
 			m_txtPwd1 = (GTextInput)GetChildAt(11);
 			m_txtPwd2 = (GTextInput)GetChildAt(12);
 			m_txtCode = (GTextInput)GetChildAt(13);

@@ -11,6 +11,7 @@ namespace UIBase.RoleInfo
         public FairyGUI.GComponent m_btnUnsetPwdOk;
         public FairyGUI.GComponent m_btnRechargeBack;
         public FairyGUI.GList m_listFace;
+        public FairyGUI.GObject xe;
         public UIBaseSelectHeadPanel() : base()
         {
         }
@@ -26,6 +27,7 @@ namespace UIBase.RoleInfo
 
             this.m_windows = (FairyGUI.GComponent)this.GetChildAt(1);
             this.m_btnUnsetPwdOk = (FairyGUI.GComponent)this.GetChildAt(3);
+            this.xe = this.GetChildAt(2);
             this.m_btnRechargeBack = (FairyGUI.GComponent)this.GetChildAt(4);
             this.m_listFace = (FairyGUI.GList)this.GetChildAt(5);
         }

@@ -24,9 +24,9 @@ namespace Data.Model.Broadcast
 
         private int mInfoCount;
 
-        private readonly List<BroadcastItem> mInfoList;
+        private readonly List<BroadcastItem> mInfoList = new List<BroadcastItem>();
 
-        private readonly List<BroadcastItem> mLastInfo;
+        private readonly List<BroadcastItem> mLastInfo = new List<BroadcastItem>();
 
 
         /// <summary>

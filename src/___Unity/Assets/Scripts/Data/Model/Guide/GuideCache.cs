@@ -10,7 +10,7 @@ namespace Data.Model.Guide
     public class GuideCache : Singleton<GuideCache>, ICache
     {
 
-        public List<Protocol.Common.UserGuideInfo> GuideList;
+        public List<Protocol.Common.UserGuideInfo> GuideList = new List<Protocol.Common.UserGuideInfo>();
 
 
         /// <summary>

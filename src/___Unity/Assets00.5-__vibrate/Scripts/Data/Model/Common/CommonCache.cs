@@ -12,6 +12,14 @@ namespace Data.Model.Common
 
         public SysSwitchVo[] SwitchMap;
 
+        public CommonCache()
+        {
+            SwitchMap = new SysSwitchVo[16];
+            for (int i = 0; i < SwitchMap.Length; i++)
+                SwitchMap[i] = new SysSwitchVo();
+            ResetSwitchMap();
+        }
+
 
         /// <summary>
         /// 重置系统开关

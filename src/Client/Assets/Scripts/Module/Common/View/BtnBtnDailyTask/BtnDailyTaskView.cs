@@ -7,6 +7,10 @@ namespace Module.Common.View
 {
     public class BtnDailyTaskView : BaseFunBtn
     {
+        public BtnDailyTaskView(GComponent btn) : base(btn)
+        {
+        }
+
         protected override void OnClick()
         {
             AudioMgr.GetInstance().PlaySound("button");

@@ -1,0 +1,9 @@
+namespace Core
+{
+    public interface IDisposer
+    {
+        bool Disposed { get; }
+
+        void Dispose();
+    }
+}
