@@ -8,9 +8,9 @@ using Module.Login;
 	{
         private static GiftMgr instance;
 
-        public List<Gift> giftList;            //活动列表
-        private List<Gift> giftListTmp;
-		public List<GiftAward> giftAwardList;  //当前活动奖励列表，用于显示弹出框
+        public List<Gift> giftList = new List<Gift>();            //活动列表
+        private List<Gift> giftListTmp = new List<Gift>();
+		public List<GiftAward> giftAwardList = new List<GiftAward>();  //当前活动奖励列表，用于显示弹出框
 
         //同步时间相关
         private int curUnixTime;    //当前utc时间
@@ -258,7 +258,7 @@ using Module.Login;
             return b;
         }
 
-        private List<int> mGetGiftList;
+        private List<int> mGetGiftList = new List<int>();
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void GetGiftSuccess() //礼包领取成功

@@ -5,11 +5,11 @@ using UnityEngine;
 public class StoryMgr : MonSingleton<StoryMgr>, Game.Battle.IBattleMgr {
     public int curIns;
     public int curTime;
-    public List<Monster> allMonsters;
-    public List<StoryContentData> storyConDatas;
+    public List<Monster> allMonsters = new List<Monster>();
+    public List<StoryContentData> storyConDatas = new List<StoryContentData>();
     public int stage;
 
-    public List<StoryData> storyDatas;
+    public List<StoryData> storyDatas = new List<StoryData>();
     private int curStory;
 
     public static StoryMgr GetInstance() {

@@ -83,6 +83,7 @@ namespace Game.Tests
             mHost.StandardInput.WriteLine(command);
             mHost.StandardInput.Flush();
             var sw = Stopwatch.StartNew();
+            bool exited = false;
             lock (mLock)
             {
                 while (true)
@@ -95,10 +96,13 @@ namespace Game.Tests
                         }
                     }
                     int left = timeoutMs - (int)sw.ElapsedMilliseconds;
-                    if (left <= 0 || mHost.HasExited && !Monitor.Wait(mLock, 200))
+                    if (left <= 0 || exited)
                     {
-                        throw new TimeoutException("no result for '" + command + "'; host output:\n" + string.Join("\n", mLines.GetRange(start, mLines.Count - start)));
+                        throw new TimeoutException((exited ? "host exited" : "no result") + " for '" + command + "'; host output:\n"
+                            + string.Join("\n", mLines.GetRange(start, mLines.Count - start)));
                     }
+                    // after the host exits, one more wait for its last output
+                    exited = mHost.HasExited;
                     Monitor.Wait(mLock, Math.Min(left, 200));
                 }
             }
@@ -178,7 +182,13 @@ namespace Game.Tests
         private static Process Launch(string dll, string args, List<string> lines, object gate)
         {
             string dir = AppContext.BaseDirectory;
-            var psi = new ProcessStartInfo("dotnet", "\"" + Path.Combine(dir, dll) + "\" " + args)
+            // the dotnet that runs the tests runs the programs too
+            string dotnet = Environment.ProcessPath;
+            if (dotnet == null || !Path.GetFileNameWithoutExtension(dotnet).Equals("dotnet", StringComparison.OrdinalIgnoreCase))
+            {
+                dotnet = "dotnet";
+            }
+            var psi = new ProcessStartInfo(dotnet, "\"" + Path.Combine(dir, dll) + "\" " + args)
             {
                 WorkingDirectory = dir,
                 UseShellExecute = false,

@@ -40,7 +40,7 @@ public class GlobalClient : Singleton<GlobalClient>
     public int zoneID = 0;
     public int posID = 0;
     public int myMedal;
-    public List<OtherUserInfo> otherUserInfos;
+    public List<OtherUserInfo> otherUserInfos = new List<OtherUserInfo>();
 
     public int eventID = 0;
     public int eventFinish = 0;
@@ -66,6 +66,11 @@ public class GlobalClient : Singleton<GlobalClient>
 
     private int[] mAllRankNeed;
     private int mRankFrom;
+
+    public GlobalClient()
+    {
+        InitListener();
+    }
 
     #region 发往服务器的消息处理
 

@@ -19,10 +19,10 @@ public class ResMgr : Core.MonSingleton<ResMgr>
     public static string LOCAL_GOOD_ICON_PATH;
     public bool loadFromAssetBundle = false;
 
-    private Dictionary<string, string> resVersionLocal;
-    private Dictionary<string, string> resVersionServer;
-    Dictionary<string, Sprite> spriteDic;
-    private List<string> resSyncList;
+    private Dictionary<string, string> resVersionLocal = new Dictionary<string, string>();
+    private Dictionary<string, string> resVersionServer = new Dictionary<string, string>();
+    Dictionary<string, Sprite> spriteDic = new Dictionary<string, Sprite>();
+    private List<string> resSyncList = new List<string>();
     public int resSyncCountRemain;
     public int resSyncCountTotal;
     private bool resNeedSync = false;

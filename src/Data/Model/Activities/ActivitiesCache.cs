@@ -7,7 +7,7 @@ namespace Data.Model.Activities
 {
     public class ActivitiesCache : Singleton<ActivitiesCache>, ICache
     {
-        public NewbieGiftVo NewbieGift;
+        public NewbieGiftVo NewbieGift = new NewbieGiftVo();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Reset()

@@ -23,7 +23,7 @@ public class NewPayAwardMgr
 
 	private static NewPayAwardMgr instance;
 
-	public NewPayAwardMgr.NewPayAwardInfo[] awardInfos;
+	public NewPayAwardMgr.NewPayAwardInfo[] awardInfos = new NewPayAwardMgr.NewPayAwardInfo[Core.Singleton<DataMgr>.Inst.GetAllNewPayAwardDatas().Count];
 
 	public float remainTime;
 
@@ -31,11 +31,11 @@ public class NewPayAwardMgr
 
 	public bool hasPay;
 
-	public List<NewPayAwardMgr.NewPayAwardGet> newPayAwardDayList;
+	public List<NewPayAwardMgr.NewPayAwardGet> newPayAwardDayList = new List<NewPayAwardMgr.NewPayAwardGet>();
 
-	public List<NewPayAwardMgr.NewPayAwardGet> newPayAwardList;
+	public List<NewPayAwardMgr.NewPayAwardGet> newPayAwardList = new List<NewPayAwardMgr.NewPayAwardGet>();
 
-	public List<NewPayAwardMgr.NewPayAwardGet> newPayAwardListTmp;
+	public List<NewPayAwardMgr.NewPayAwardGet> newPayAwardListTmp = new List<NewPayAwardMgr.NewPayAwardGet>();
 
 	public static NewPayAwardMgr GetInstance()
 	{

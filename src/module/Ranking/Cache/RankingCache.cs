@@ -6,7 +6,7 @@ namespace Data.Model.Ranking
 	public class RankingCache : Singleton<RankingCache>, ICache
 	{
 		public List<MySortInfo> mySortInfo;
-		public List<SortListRank> sortListRanks;
+		public List<SortListRank> sortListRanks = new List<SortListRank>();
 
 		protected override void OnCreate()
 		{

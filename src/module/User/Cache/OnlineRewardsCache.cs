@@ -13,7 +13,7 @@ namespace Data.Model.OnlineRewards
 		/// 当前是否为最后一个领了（做为临界判断）
 		/// </summary>
 		public bool RewardEnd = false;
-		public List<OnlineAwardData> Data;
+		public List<OnlineAwardData> Data = new List<OnlineAwardData>();
 		public OnlineAwardData CurData;
 		public int CurId;
 

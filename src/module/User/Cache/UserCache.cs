@@ -11,7 +11,7 @@ namespace Data.Model.User
         /// <summary>
         /// 玩家用户数据
         /// </summary>
-        public UserInfoVo Self;
+        public UserInfoVo Self = new UserInfoVo();
         
         /// <summary>
         /// 是否绑定了手机

@@ -18,7 +18,7 @@ namespace Data.Model.Vip
 		/// <summary>
 		/// 拥有过的VIP等级
 		/// </summary>
-        public List<int> VipGiftList;
+        public List<int> VipGiftList = new List<int>();
         public bool IsVipOpen;
 
         public void Reset()

@@ -28,8 +28,8 @@ namespace Data.Model.Warhead
 
         public int OpenRank;
         public int OpenVipLevel;
-        public List<DanTouRankInfo> Ranks;
-        public List<DanTouRankInfo> SmallRanks;
+        public List<DanTouRankInfo> Ranks = new List<DanTouRankInfo>();
+        public List<DanTouRankInfo> SmallRanks = new List<DanTouRankInfo>();
 
         public void SetSerCfg(List<CfgKeyInfo> serCfg)
         {

@@ -7,9 +7,9 @@ namespace Data.Model.Item
     public class HistoryGiveUserVo
     {
         //userId : userName
-        private Dictionary<string, string> mId2NameMap;
+        private Dictionary<string, string> mId2NameMap = new Dictionary<string, string>();
 
-        public string[] UserIdArr;
+        public string[] UserIdArr = new string[5];
 
         public void RecodeUserName(string userId, string userName)
         {

@@ -12,7 +12,7 @@ namespace Data.Model.Item
     {
         private readonly List<ItemVo> mItems;
         private readonly List<ItemVo> mSkills;
-        public HistoryGiveUserVo HistoryGiveUserVo;
+        public HistoryGiveUserVo HistoryGiveUserVo = new HistoryGiveUserVo();
         public float TradeRate;
 
         public ItemCache()

@@ -46,14 +46,14 @@ namespace Data.Model.Battle
         /// <summary>
         /// 每天的分数记录
         /// </summary>
-        public int[] TodayScoreArr;
+        public int[] TodayScoreArr = new int[101];
         /// <summary>
         /// 两次拉取重置排名的时间间隔
         /// </summary>
         public float NextReqDayRankTime;
 
         public int RanksScore { [MethodImpl(MethodImplOptions.NoInlining)] get { return DayMaxScore > CurScore ? DayMaxScore : CurScore; } }
-        public List<DJSWeekChampionInfo> WeekChampionList;
+        public List<DJSWeekChampionInfo> WeekChampionList = new List<DJSWeekChampionInfo>();
 
         public bool IsDjsScene { [MethodImpl(MethodImplOptions.NoInlining)]get { return GameMgr.curRoom == 1; } }
 

@@ -9,7 +9,7 @@ using Utils;
 public class ParticleSystemMgr:MonoBehaviour
 {
     private static ParticleSystemMgr instance;
-    public List<GameObject> pool; //用于存储特效系统的池子
+    public List<GameObject> pool = new List<GameObject>(); //用于存储特效系统的池子
     public Transform transParticleSystems;
 
     public static ParticleSystemMgr GetInstance()

@@ -16,7 +16,7 @@ namespace Data.Model.DailyTask
         /// </summary>
         public float DailyTime;
 
-        public List<DailyInfo> DailyList;
+        public List<DailyInfo> DailyList = new List<DailyInfo>();
 
         public DailyData DailyAwardData;
 

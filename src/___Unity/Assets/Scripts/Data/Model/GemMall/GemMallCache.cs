@@ -12,11 +12,11 @@ namespace Data.Model.GemMall
         public int PasswordErrorCount;
         public bool ExchangeLocked;
 
-        public List<Protocol.Common.GoodsInfo> GoodList;
-        public List<Protocol.Common.PendingOrderInfo> PendingOrderList;
-        public List<Protocol.Common.AddressInfo> AddressList;
-        public List<Protocol.Common.OrderInfo> OrderList;
-        public List<Protocol.Common.ExchangeInfo> HistoryList;
+        public List<Protocol.Common.GoodsInfo> GoodList = new List<Protocol.Common.GoodsInfo>();
+        public List<Protocol.Common.PendingOrderInfo> PendingOrderList = new List<Protocol.Common.PendingOrderInfo>();
+        public List<Protocol.Common.AddressInfo> AddressList = new List<Protocol.Common.AddressInfo>();
+        public List<Protocol.Common.OrderInfo> OrderList = new List<Protocol.Common.OrderInfo>();
+        public List<Protocol.Common.ExchangeInfo> HistoryList = new List<Protocol.Common.ExchangeInfo>();
 
         public string GoodIconPrefix;
 

@@ -13,27 +13,27 @@ namespace Data.Model.Buy
         /// <summary>
         /// 金币商城配置
         /// </summary>
-        public List<ShopData> GoldShopCfgs;
+        public List<ShopData> GoldShopCfgs = new List<ShopData>();
 
         /// <summary>
         /// 钻石商城配置
         /// </summary>
-        public List<ShopData> DiamondShopCfgs;
+        public List<ShopData> DiamondShopCfgs = new List<ShopData>();
 
         /// <summary>
         /// 道具商城配置
         /// </summary>
-        public List<ShopData> ItemShopCfgs;
+        public List<ShopData> ItemShopCfgs = new List<ShopData>();
 
         /// <summary>
         /// 新手礼包
         /// </summary>
-        public List<ShopData> NewbieGiftCfgs;
+        public List<ShopData> NewbieGiftCfgs = new List<ShopData>();
 
         /// <summary>
         /// 其他，骑宠，皮肤等
         /// </summary>
-        public List<ShopData> OtherCfgs;
+        public List<ShopData> OtherCfgs = new List<ShopData>();
 
         /// <summary>
         /// 是否黑金

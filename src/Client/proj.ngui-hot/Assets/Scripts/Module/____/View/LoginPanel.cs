@@ -83,6 +83,7 @@ namespace Module.Login.View
 		
 		private void CanLoginHandelr(CallbackVo callbackVo)
 		{
+			CloseLoading(null);
 			bool flag = !Core.MonSingleton<TypeSDKModule>.Inst.UseSDK || Core.MonSingleton<TypeSDKModule>.Inst.IsShowLoginByAccountAndPwd;
 			if (flag)
 			{
