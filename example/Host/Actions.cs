@@ -41,6 +41,7 @@ namespace Host
                 }
                 input.text = text;
                 input.onChanged.Call();
+                input.onFocusOut.Call(); // the typing ends: the input loses the focus
             }
             else if (n.Target is GameObject go)
             {

@@ -1,5 +1,6 @@
 // The scene table: which objects and MonoBehaviours each scene holds (what Unity's scene files would hold).
 using System;
+using System.Collections.Generic;
 using Core;
 using Managers;
 using Module.Activities;
@@ -69,14 +70,39 @@ namespace Host
                     }
                     break;
                 case "Battle":
-                    AddCamera("Main Camera", "MainCamera");
-                    AddCamera("heroCamera", "heroCamera");
-                    AddCamera("feijiCamera", "feijiCamera");
+                    // the three cameras look straight down on the sea from the same place (the aim, the bullets and the
+                    // monsters meet on one screen)
+                    foreach (GameObject cam in new[] { AddCamera("Main Camera", "MainCamera"), AddCamera("heroCamera", "heroCamera"), AddCamera("feijiCamera", "feijiCamera"), AddCamera("perspCamera", "perspCamera") })
+                    {
+                        cam.transform.position = new Vector3(0f, 30f, 5f);
+                        cam.transform.eulerAngles = new Vector3(90f, 0f, 0f);
+                    }
                     AddCamera("TopCamera", null).AddComponent<TopCamera>();
                     AddUiRoot();
+                    // the holders, the four seats and the plane the aim is raycast on
+                    foreach (string holder in new[] { "Monsters", "SkillsMine", "SkillsOthers", "ParticleSystems" })
+                    {
+                        new GameObject(holder);
+                    }
+                    var seats = new GameObject("HeroPos");
+                    float[] seatX = { -8f, 8f, 8f, -8f };
+                    for (int i = 0; i < 4; i++)
+                    {
+                        var seat = new GameObject((i + 1).ToString());
+                        seat.transform.parent = seats.transform;
+                        seat.transform.position = new Vector3(seatX[i], 0f, i < 2 ? -10f : 20f);
+                    }
+                    var plane = new GameObject("RaycastPlane");
+                    plane.layer = LayerMask.NameToLayer("Raycast");
+                    plane.AddComponent<BoxCollider>().size = new Vector3(200f, 0.1f, 200f);
                     Add("ParticleSystemMgr", typeof(ParticleSystemMgr));
-                    Add("SkillPool", typeof(SkillPool));
-                    Add("DiamondPool", typeof(DiamondPool));
+                    SkillPool pool = Add("SkillPool", typeof(SkillPool)).GetComponent<SkillPool>();
+                    pool.pool = new List<Skill>();          // the scene's serialized (empty) lists
+                    pool.skillsMine = new List<Skill>();
+                    pool.skillsOthers = new List<Skill>();
+                    DiamondPool golds = Add("DiamondPool", typeof(DiamondPool)).GetComponent<DiamondPool>();
+                    golds.GoldPool = new List<GoldFly>();
+                    golds.GemPool = new List<GoldFly>();
                     Add("Battle", typeof(Battle));
                     Add("BattleModule", typeof(BattleModule));
                     break;

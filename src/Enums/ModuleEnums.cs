@@ -125,8 +125,8 @@ namespace Module.Room
     /// </summary>
     public enum GrandPrixRewardType
     {
-        Daily,
-        Week
+        Week,   // GrandPrixPanel's sub tab 0 (本周排行)
+        Daily   // sub tab 1 (今日排行)
     }
 }
 

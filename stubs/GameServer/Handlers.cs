@@ -83,6 +83,7 @@ namespace GameServer
             s.Send(UserInfo(a));
             s.Send(new S2C11500 { Items = a.ItemList() });
             s.Send(new S2C11400 { Mails = a.Mails });
+            SendRoleInfoPushes(s, a);
         }
 
         private S2C10006 UserInfo(Account a)
@@ -102,7 +103,7 @@ namespace GameServer
                 UserRank = a.Rank,
                 UserRankPoint = a.RankPoint,
                 VipLevel = a.Vip,
-                OnlineAWardTime = a.OnlineAwardIndex < c.OnlineAwards.Count ? c.OnlineAwards[a.OnlineAwardIndex].Minute * 60 : -1,
+                OnlineAWardTime = OnlineAwardLeft(a),
                 NewGiftState = a.NewGiftState,
                 ChangeName = a.ChangeNameCount > 0 ? 1 : 0,
                 NewPayAwardIn = 0,

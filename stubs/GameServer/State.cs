@@ -9,7 +9,7 @@ using Protocol.Common;
 namespace GameServer
 {
     /// <summary>One player's account. Public fields can be set by a test through /test/set.</summary>
-    public sealed class Account
+    public sealed partial class Account
     {
         public int Uin;
         public string DeviceId;
@@ -57,7 +57,7 @@ namespace GameServer
     }
 
     /// <summary>Server-wide settings. Public fields can be set by a test through /test/config.</summary>
-    public sealed class Config
+    public sealed partial class Config
     {
         public string Status = "ok"; // what gamesvrstatus.aspx answers; anything else is maintenance for the client
         public List<Notice> Notices = new List<Notice>
@@ -131,7 +131,7 @@ namespace GameServer
     }
 
     /// <summary>All accounts.</summary>
-    public sealed class World
+    public sealed partial class World
     {
         public readonly Config Config = new Config();
         public readonly Dictionary<int, Account> Accounts = new Dictionary<int, Account>();
@@ -158,6 +158,7 @@ namespace GameServer
         {
             Account a = new Account { Uin = mNextUin++, DeviceId = deviceId };
             a.Name = "玩家" + a.Uin;
+            a.StoryIn = Config.NewUserStory;
             Accounts[a.Uin] = a;
             AddMail(a, "欢迎", "欢迎来到游戏，祝您游戏愉快！", null);
             return a;

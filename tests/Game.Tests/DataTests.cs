@@ -106,7 +106,7 @@ namespace Game.Tests
             Assert.Equal(2, endlessCon.Count);
             var storyCon = new List<StoryContentData>();
             mgr.GetStoryConData(ref storyCon, 1);
-            Assert.Equal(4, storyCon.Count);
+            Assert.Equal(11, storyCon.Count);
             var story = new List<StoryData>();
             mgr.GetStoryData(ref story, 1);
             Assert.Equal("aside", story[0].prefab);

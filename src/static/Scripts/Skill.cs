@@ -54,7 +54,7 @@ public class Skill : MonoBehaviour
 
 	public bool IsHit;
 
-	private readonly int MaxMonsterOneShort;
+	private readonly int MaxMonsterOneShort = 5;
 
 	static Skill()
 	{
@@ -212,7 +212,7 @@ public class Skill : MonoBehaviour
 		{
 			colliderOnceY = true;
 		}
-		base.transform.Translate(moveDir * data.velocity * Time.deltaTime, Space.World);
+		base.transform.Translate(moveDir * data.velocity * Time.deltaTime, Space.Self);
 	}
 
 	private void CheckCollider(int vertical, int horizontal)

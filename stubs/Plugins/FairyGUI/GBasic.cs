@@ -91,6 +91,20 @@ namespace FairyGUI
 
     public class GRichTextField : GTextField
     {
+        public GRichTextField()
+        {
+            onClick.AddInternal(OnClickSelf);
+        }
+
+        /// <summary>A touch on the text is a touch on its link: onClickLink gets the first &lt;a href&gt;'s href.</summary>
+        private void OnClickSelf(EventContext context)
+        {
+            System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(mText, "<a\\s+href=[\"']([^\"']*)[\"']");
+            if (m.Success)
+            {
+                onClickLink.Call(m.Groups[1].Value);
+            }
+        }
     }
 
     public class GTextInput : GTextField

@@ -326,7 +326,7 @@ namespace FairyGUI
             {
                 com.EnsureScrollPane();
             }
-            com.opaque = true;
+            com.opaque = item.xml.GetAttribute("opaque") != "false";
             List<KeyValuePair<GButton, XmlElement>> tabs = new List<KeyValuePair<GButton, XmlElement>>();
             foreach (XmlNode n in item.xml.ChildNodes)
             {

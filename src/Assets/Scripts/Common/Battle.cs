@@ -114,6 +114,12 @@ public class Battle : MonSingleton<Battle>
         Singleton<DataMgr>.Inst.LoadWayPointsData();
 
         AppCache.BattleCache.Self.ShootCount = 0;
+
+        // 离线模式(故事、炸弹)没有进房消息，直接初始化
+        if (GameMgr.offlineMode)
+        {
+            EnterBattleInit();
+        }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -367,6 +367,16 @@ public partial class Monster : MonoBehaviour
 
     void Update()
     {
+        if (!isDie && wayPoints != null && curWayPoint >= 0)
+        {
+            if (stopTime > 0)
+                stopTime -= Time.deltaTime;
+            else
+            {
+                SyncPosition();
+                Move(speed * speedAdded, angular * speedAdded);
+            }
+        }
         if (!GlobalMono.GetInstance().IsTestRoom) { return; }
 
         if (mArriveNeedTime <= 0)

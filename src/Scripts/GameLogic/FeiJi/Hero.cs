@@ -10,7 +10,7 @@ using Module.Battle.Enums;
 public class Hero : MonoBehaviour
 {
     Transform mPaokouTran;//炮口
-    List<int> mRemoveBufCache;
+    List<int> mRemoveBufCache = new List<int>();
     Vector3 mLastTarPos;
     bool mStartOnUi;
 
@@ -20,18 +20,18 @@ public class Hero : MonoBehaviour
 	public int pos_id;//位置编号
     private Animator anim;
     public HeroData heroData;
-    public SkillData[] skillData;
+    public SkillData[] skillData = new SkillData[2];
     public int curState;//当前动作 1- 副武器技能
     public float baozouTime;
     public GameObject psBaozou;//副武器粒子
-    public List<Buff> buffs;//副武器技能buff
+    public List<Buff> buffs = new List<Buff>();//副武器技能buff
     public Monster target;
 
     public Monster LastTarget;
     public int LastTargetId;
 
     public Buff secondSkillBuff;//副武器，buff
-    public List<GameObject> buffParticles;//buff 粒子.
+    public List<GameObject> buffParticles = new List<GameObject>();//buff 粒子.
     Camera heroCamera;
     Camera feijiCamera;
     Boolean delayServer;

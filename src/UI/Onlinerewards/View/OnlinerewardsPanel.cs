@@ -228,7 +228,7 @@ namespace Module.Onlinerewards.View
         private GGraph mEff;
         
         private bool mCanRev;
-        private string[] mIcons;
+        private string[] mIcons = new string[0];
         private float mNextUpdateTime;
     }
 }

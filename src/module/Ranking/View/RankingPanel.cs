@@ -48,6 +48,29 @@ namespace Module.Ranking.View
 			mGListExtAward = new GListExt<LadderAwardData>(m_listAward, RankAwardItemRenderer, false, true);
 		}
 
+		public override bool OnOpen(object[] paramList)
+		{
+			Core.MonSingleton<Module.Statistics.StatisticsModule>.Inst.CustomEventBegin("EnterGameRankingPanel");
+
+			mBaseInfo.m_btnBack.onClick.Add(ClosePanel);
+			mHelpBtn.onClick.Add(ShowHelp);
+			mRewardBtn.onClick.Add(GetAwardsBtn);
+			mNextBtn.onClick.Add(OnPullDownNext);
+			m_btnMilitaryRank.onClick.Add(ClickMilitaryRank);
+			m_btnGold.onClick.Add(ClickGoldRank);
+			mPullUpEvent.Add(OnPullUpList);
+			mPullDownEvent.Add(OnPullDownList);
+
+			mOwner.AddEventListener("RankingEvent_FillRankingPanel", new System.Action<CallbackVo>(FillRankingPanelHandler));
+			mOwner.AddEventListener("RankingEvent_RefreshRankingPanel", new System.Action<CallbackVo>(RefreshRankingPanelHandler));
+			mOwner.AddEventListener("RankingEvent_GetAwardsSuccess", new System.Action<CallbackVo>(GetAwardSuccessHandler));
+			mOwner.AddEventListener("RankingEvent_IsTheLastPage", new System.Action<CallbackVo>(IsTheLastPageHandler));
+
+			SetBaseInfo();
+			ClickGoldRank();
+			return true;
+		}
+
 		protected override void OnClose()
 		{
 			Core.MonSingleton<Module.Statistics.StatisticsModule>.Inst.CustomEventEnd("EnterGameRankingPanel");

@@ -14,7 +14,7 @@ namespace Data.Model.Vip
         public int VipLevel;
 
 		public int CurWeaponId;
-		public int SelHeroIndex;
+		public int SelHeroIndex = -1;
 		/// <summary>
 		/// 拥有过的VIP等级
 		/// </summary>

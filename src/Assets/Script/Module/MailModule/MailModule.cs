@@ -185,7 +185,6 @@ namespace Module.Mail
         {
             C2S11404 msg = new C2S11404();
             msg.Id = id;
-            SendMsg(msg);
             Request<S2C11405>(msg, FatchReqHandler);
         }
 

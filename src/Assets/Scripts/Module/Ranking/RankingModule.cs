@@ -42,13 +42,13 @@ namespace Module.Ranking
             this.AddMsgListener<S2C10805>(this.RspNextGoldRankingHandler);
             this.AddMsgListener<S2C10806>(this.RspNextMilitaryRankRankingHandler);
 
-            // Panel
-            this.RegisterPanel<RankingPanel>("Ranking.RankingPanel", "ui://w8kqyycwyspg4", LayerType.Panel);
-            this.RegisterPanel<RankHelpPanel>("Ranking.RankHelpPanel", "ui://w8kqyycwyspg2", LayerType.Panel);
-
             // UI Binder
             FairyGUI.UIPackage.AddPackage("UIRes/Ranking");
             UIBase.Ranking.RankingBinder.BindAll();
+
+            // Panel
+            this.RegisterPanel<RankingPanel>("Ranking.RankingPanel", "ui://w8kqyycwyspg4", LayerType.Panel);
+            this.RegisterPanel<RankHelpPanel>("Ranking.RankHelpPanel", "ui://w8kqyycwyspg2", LayerType.Panel);
         }
     
         protected override void OnDispose()

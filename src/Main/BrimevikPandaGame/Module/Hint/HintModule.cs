@@ -35,13 +35,13 @@ namespace Module.Hint
         protected override void OnInit()
         {
             FairyGUI.UIPackage.AddPackage("UIRes/Hint");
+            HintBinder.BindAll();
             RegisterPanel<RewardResultsPanel>("Hint.RewardresultsPanel", "ui://lpsjm1y4d9o22", LayerType.Panel);
             RegisterPanel<GoldshortageTipsPanel>("Hint.GoldshortageTipsPanel", "ui://lpsjm1y4d9o25", LayerType.Panel);
             RegisterPanel<PaysuccessPanel>("Hint.PaysuccessPanel", "ui://lpsjm1y4d9o23", LayerType.Panel);
 
             RegisterPanel<AwardpopPanel>("Hint.AwardpopPanel", "ui://lpsjm1y4d9o24", LayerType.Panel);
 
-            HintBinder.BindAll();
 
             AddEventListener(HintEvent.CloseHintPanel, OnCloseHintPanelHandler);
         }

@@ -70,6 +70,7 @@ namespace Module.Item
             AddEventListener("ItemEvent_BuyItem", ReqBuyItemHandler);
             AddEventListener("ItemEvent_SellItem", SellItemHandler);
             // 注册界面
+            ItemBinder.BindAll();
             RegisterPanel<ItemPanel>("Item.ItemPanel", "ui://1pj4gxg9cced2", LayerType.Panel);
       
             RegisterPanel<TradePanel>("Item.TradePanel", "ui://1pj4gxg9cced5", LayerType.Panel);
@@ -84,7 +85,6 @@ namespace Module.Item
             RegisterNotify("UserNotify_ChangeRank", UiNotifyHandler);
           	
 		    // 绑定UI
-            ItemBinder.BindAll();          
         }
 
         private void UpdateItemCfgHandler(S2C11511 msg)

@@ -66,7 +66,7 @@ namespace Module.GemMall.View
             mOwner.AddEventListener("GemMallEvent_SuccessAndClosePromptPanelAndUpdateGem", SetPasswordSuccessHandler);
 
             var sTitle = Param.GetParams<GemMallPopType, OpenPanelParam>(paramList, out mPopType, out mOpenParam);
-            if (sTitle != string.Empty)
+            if (!string.IsNullOrEmpty(sTitle))
             {
                 Close();
                 return false;

@@ -39,7 +39,7 @@ namespace Module.VIP.View
 
         private bool mInit;
         private bool mInView;
-        private string[] ItemTexturn;
+        private string[] ItemTexturn = { "道具", "金币" };
 
         protected override void OnInit()
         {

@@ -12,7 +12,7 @@ namespace Data.Model.Buy
         public int Sort;
         public int SortType;
 
-        public int[] AwardItems;
+        public int[] AwardItems = new int[2];
 
 
         /// <summary>

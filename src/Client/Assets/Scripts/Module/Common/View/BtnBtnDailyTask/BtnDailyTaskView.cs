@@ -7,7 +7,7 @@ namespace Module.Common.View
 {
     public class BtnDailyTaskView : BaseFunBtn
     {
-        public BtnDailyTaskView(GComponent btn) : base(btn)
+        public BtnDailyTaskView(GComponent btn) : base(btn, 7)
         {
         }
 

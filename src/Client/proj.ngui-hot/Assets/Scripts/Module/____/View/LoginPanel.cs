@@ -26,7 +26,7 @@ namespace Module.Login.View
 
 		private bool mStartLogin;
 		
-		private float mDelayGotoGame;
+		private float mDelayGotoGame = -1f;
 		
 		private float mDelayUnlockLogin;
 
