@@ -279,12 +279,21 @@ namespace Game.Tests
             string screen = s.Screen();
             Assert.Contains("barEffect: slider 0.5", screen);                    // AudioMgr's volumes (PlayerPrefs, 0.5 by default)
             Assert.Contains("barVolume: slider 0.5", screen);
-            s.Click("barVolume/btnBar");                                         // a click on the bar sets the value where it touches
-            s.Click("barEffect/btnBar");
+            // a click on the bar sets the value where it touches: the bars (200 wide) lie at x 540, y 360 (music) and 300 (sound);
+            // the mouse is in screen pixels, y up from the bottom of the 720-high screen
+            s.Send("mouse 580 350 down");                                        // music bar at 40/200
+            s.Send("mouse 580 350 up");
+            s.Send("mouse 700 410 down");                                        // sound bar at 160/200
+            s.Send("mouse 700 410 up");
+            screen = s.Screen();
+            Assert.Contains("barVolume: slider 0.2", screen);
+            Assert.Contains("barEffect: slider 0.8", screen);
             s.Click("SetPanel/frameInfo/btnClose");
-            s.Click("IconMenu/btnSet");
+            s.Click("IconMenu/btnSet");                                          // reopened: the values come back from AudioMgr
             s.Wait(0.2);
-            Assert.Contains("barVolume: slider 0.5", s.Screen());
+            screen = s.Screen();
+            Assert.Contains("barVolume: slider 0.2", screen);
+            Assert.Contains("barEffect: slider 0.8", screen);
             s.Click("SetPanel/btnQuit");
             Assert.True(s.Until("btnStartPlay", 10), s.Output);
             Assert.Contains("closed", s.ServerOutput);

@@ -286,7 +286,12 @@ namespace Game.Tests
             Assert.Contains("ItemGiveRecordPanel: cType=1:Receive", screen);
             Assert.Contains("txtGiveID: text \"509\"", screen);
             Assert.Contains("<- 11506", s.ServerOutput);
-            Assert.Contains("<- 11507", s.ServerOutput);
+            Assert.Equal(1, Count(s.ServerOutput, "<- 11507"));
+            // scrolled to the bottom: the next page
+            s.Select("ItemGiveRecordPanel/list", 9);
+            Expect(s, "list: list items=13");
+            Assert.Contains("txtGiveID: text \"512\"", s.Screen());
+            Assert.Equal(2, Count(s.ServerOutput, "<- 11507"));
         }
 
         [Fact]
@@ -309,6 +314,11 @@ namespace Game.Tests
             s.Click("smallWarheadRenk");
             Expect(s, "listRanks: list items=10");
             Assert.Contains("txtRanking: text \"10\"", s.Screen());
+            // scrolled to the bottom: the next page
+            s.Select("listRanks", 9);
+            Expect(s, "listRanks: list items=12");
+            Assert.Contains("txtRanking: text \"12\"", s.Screen());
+            Assert.Equal(3, Count(s.ServerOutput, "<- 11508"));   // the lobby's three, then pages 1 and 2
             // buying: the backpack on the warhead and the trade panel in gems
             s.Click("btnBuyWarhead");
             screen = s.Screen();
@@ -324,7 +334,7 @@ namespace Game.Tests
             s.Click("TradePanel/btnBuyItem");
             Expect(s, "txtItemNum: text \"2个\"");
             s.Wait(0.5);
-            Assert.Equal(3, Count(s.ServerOutput, "<- 11508"));   // the ranks are asked again after the purchase
+            Assert.Equal(4, Count(s.ServerOutput, "<- 11508"));   // the ranks are asked again after the purchase
             s.Key("Escape");
             s.Key("Escape");
             // the warhead trade panel

@@ -57,6 +57,7 @@ namespace FairyGUI
         private static Stage sInst;
         private bool mTouchSet;
         private Vector2 mTouch;
+        private GObject mPressed;
 
         public static Stage inst
         {
@@ -101,6 +102,33 @@ namespace FairyGUI
         }
 
         public GObject focus { get; set; }
+
+        /// <summary>Unity's mouse reaching the UI (each frame): a press touches the top-most touchable object under the
+        /// mouse (onTouchBegin), the release ends it (onTouchEnd) and is a click when it lands on the pressed object.</summary>
+        internal void HandleMouse()
+        {
+            if (Input.GetMouseButtonDown(0))
+            {
+                mPressed = touchTarget;
+                if (mPressed != null)
+                {
+                    mPressed.onTouchBegin.BubbleCall(null);
+                }
+            }
+            if (Input.GetMouseButtonUp(0))
+            {
+                GObject pressed = mPressed;
+                mPressed = null;
+                if (pressed != null)
+                {
+                    pressed.onTouchEnd.BubbleCall(null);
+                    if (touchTarget == pressed)
+                    {
+                        pressed.onClick.BubbleCall(null);
+                    }
+                }
+            }
+        }
 
         internal InputEvent MakeInputEvent()
         {

@@ -1,4 +1,4 @@
-// Stand-in for FairyGUI.GRoot (FairyGUI UI library): the root of the UI tree (1280x720) and the per-frame tick of timers, transitions and OnUpdate.
+// Stand-in for FairyGUI.GRoot (FairyGUI UI library): the root of the UI tree (1280x720) and the per-frame tick of mouse input, timers, transitions and OnUpdate.
 using UnityEngine;
 
 namespace FairyGUI
@@ -73,6 +73,7 @@ namespace FairyGUI
         internal static void Tick()
         {
             float dt = Time.deltaTime;
+            Run(() => Stage.inst.HandleMouse());
             Run(() => Timers.inst.Update(dt));
             Run(() => Transition.Tick(dt));
             Run(() => GTweener.Tick(dt));
