@@ -37,7 +37,7 @@ public class Relievelocked_UI : MonoBehaviour
     private Transform containerObj;
 
     private List<Hero2Data> herO2Date;
-	private SortedList listTmp;
+	private SortedList listTmp = new SortedList();
 	[MethodImpl(MethodImplOptions.NoInlining)]
     void Start()
     {
@@ -186,7 +186,7 @@ public class Relievelocked_UI : MonoBehaviour
 
 		for (int lvl = 0; lvl < levelList.Count; lvl++)
 		{
-			lsitgrid = UIMgr.LoadUI(UIMgr.UiWeaponIntro, false, false);
+			lsitgrid = UIMgr.LoadUI(UIMgr.UiWeaponIntro, true, false);
 			lsitgrid.transform.parent = introList.transform;
 			lsitgrid.transform.localScale =  new Vector3(1f,1f,1f);
 			lsitgrid.name = "lockedlist_" + string.Format("{0:D3}", lvl);
@@ -310,7 +310,7 @@ public class Relievelocked_UI : MonoBehaviour
 		grid.Reposition();
         for (int i = 0; i < herO2Date.Count; i++)
         {
-			lsitgrid = UIMgr.LoadUI(UIMgr.UiWeaponList, false, false);
+			lsitgrid = UIMgr.LoadUI(UIMgr.UiWeaponList, true, false);
 			lsitgrid.transform.parent = grid.transform;
 			lsitgrid.transform.localScale = new Vector3(1f, 1f, 1f);
             lsitgrid.name = "list_" + string.Format("{0:D3}", i);

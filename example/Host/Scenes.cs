@@ -105,6 +105,8 @@ namespace Host
                     golds.GemPool = new List<GoldFly>();
                     Add("Battle", typeof(Battle));
                     Add("BattleModule", typeof(BattleModule));
+                    // the HUD's gem-mall button (BtnExchangeMallView) acts only while the module exists
+                    Add("GemMallModule", typeof(GemMallModule));
                     break;
                 default:
                     Debug.LogError("Host: no scene named " + scene);

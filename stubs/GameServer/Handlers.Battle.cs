@@ -216,27 +216,6 @@ namespace GameServer
             s.Send(new S2C10104 { Uin = s.Account.Uin, UserGold = s.Account.Gold });
         }
 
-        // ---------------------------------------------------------------- cannons
-
-        /// <summary>C2S10601: the gold spent on cannons so far and the hero types owned.</summary>
-        private void OnHeroList(Session s, C2S10601 m)
-        {
-            if (s.Account == null) return;
-            s.Send(new S2C10601 { Gold = 0, List = new List<int>(s.Account.Heroes) });
-        }
-
-        /// <summary>C2S10602: unlock a cannon level (HeroLevel) or a hero type (HeroId); the new hero is equipped.</summary>
-        private void OnUnlockHero(Session s, C2S10602 m)
-        {
-            Account a = s.Account;
-            if (a == null) return;
-            int type = m.HeroId > 0 ? m.HeroId : a.HeroId / 100;
-            int level = m.HeroLevel > 0 ? m.HeroLevel : Math.Max(1, a.HeroId % 100);
-            if (!a.Heroes.Contains(type)) a.Heroes.Add(type);
-            a.HeroId = type * 100 + level;
-            s.Send(new S2C10602 { HeroLevel = level, HeroId = a.HeroId });
-        }
-
         // ---------------------------------------------------------------- grand prix (room 1)
 
         private void OnDjsDayRank(Session s, C2S11603 m)

@@ -52,6 +52,7 @@ namespace GameServer
             }
             reply.UserGold = a.Gold;
             List<Core.Net.MessageBase> answer = new List<Core.Net.MessageBase> { reply };
+            bool firstPay = false;
             if (reply.Result == 0)
             {
                 answer.Add(VipInfo(a));
@@ -60,12 +61,22 @@ namespace GameServer
                     // the first payment starts the new-pay awards: day 1 is ready
                     a.NewPayAwards.Add(0);
                     a.NewPayAwardEnd = Server.Now() + c.NewPayAwardSeconds;
-                    answer.Add(NewPayAwardInfo(a));
+                    firstPay = true;
                 }
             }
-            if (c.BillingDelayMs <= 0)
+            Action send = () =>
             {
                 answer.ForEach(s.Send);
+                if (firstPay)
+                {
+                    // the window S2C10701 opens reads the sign-in days (Menu.awardList), which only S2C10700 brings
+                    OnActivity(s, null);
+                    s.Send(NewPayAwardInfo(a));
+                }
+            };
+            if (c.BillingDelayMs <= 0)
+            {
+                send();
                 return;
             }
             // billing takes its time: the answer comes later
@@ -73,7 +84,7 @@ namespace GameServer
             {
                 lock (mServer.Lock)
                 {
-                    answer.ForEach(s.Send);
+                    send();
                 }
             });
         }

@@ -132,99 +132,52 @@ namespace Game.Tests
         [Collection("Engine")]
         public class Ranking
         {
-            private static void Frames(Func<bool> done, float seconds)
-            {
-                for (int i = 0; i < seconds / EngineHost.FrameTime && !done(); i++)
-                {
-                    EngineHost.Frame();
-                    Thread.Sleep(3);
-                }
-                Assert.True(done(), Host.ScreenTree.Print());
-            }
-
-            private static bool Shows(string text)
-            {
-                return Host.ScreenTree.Print().Contains(text);
-            }
-
-            private static void Click(string path)
-            {
-                Host.Actions.Click(Host.ScreenTree.Find(path));
-                EngineHost.Frame();
-            }
-
             [Fact]
             public void RankingListsByTabAndPageHelpAndLadderRewardOnce()
             {
-                var listener = new TcpListener(IPAddress.Loopback, 0);
-                listener.Start();
-                int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-                listener.Stop();
-                var server = new GameServer.Server();
-                _ = server.RunTcp(port);
-                _ = new GameServer.Http(server).Run(port + 1);
-
-                Managers.NetMgr.SecondIp = "127.0.0.1:" + port;
-                EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "fish-rank-" + Guid.NewGuid().ToString("N"));
-                Action<string> builder = EngineHost.SceneBuilder;
-                EngineHost.SceneBuilder = Host.Scenes.Build;
-                try
+                using InProcessGame game = new InProcessGame();
+                GameServer.Server server = game.Server;
                 {
-                    Application.LoadLevel("Logo");
-                    Frames(() => Shows("btnStartPlay"), 30);
-                    Click("LoginPanel/btnStartPlay");
-                    Frames(() => Shows("RoomListPanel"), 20);
+                    game.ToLobby();
                     lock (server.Lock)
                     {
                         server.World.ByUin(100001).LastGoldRank = 3;
                     }
 
-                    Frames(() => Shows("labGoldCount: label \"10000\""), 5);
+                    game.Frames(() => game.Shows("labGoldCount: label \"10000\""), 5);
                     RankingModule.Inst.ShowRankingPanel();
-                    Frames(() => Shows("富豪1\""), 5);
+                    game.Frames(() => game.Shows("富豪1\""), 5);
                     string screen = Host.ScreenTree.Print();
                     Assert.Contains("RankingPanel: cTab=0:Gold cSubTab=1:CanGet", screen);
                     Assert.Contains("lstRank: list items=10", screen);
                     Assert.Contains("txtPastRank: text \"我的昨日排名：3\"", screen);
                     Assert.Contains("txtRank: text \"第2-3名\"", screen);
 
-                    Click("RankingPanel/btnNext");
-                    Frames(() => Shows("富豪11\""), 5);
+                    game.Click("RankingPanel/btnNext");
+                    game.Frames(() => game.Shows("富豪11\""), 5);
                     Assert.DoesNotContain("富豪1\"", Host.ScreenTree.Print());
 
-                    Click("RankingPanel/btnMilitaryRank");
-                    Frames(() => Shows("cTab=1:Rank"), 5);
+                    game.Click("RankingPanel/btnMilitaryRank");
+                    game.Frames(() => game.Shows("cTab=1:Rank"), 5);
                     Assert.Contains("cSubTab=0:NoRank", Host.ScreenTree.Print());
-                    Click("RankingPanel/btnGold");
-                    Frames(() => Shows("cTab=0:Gold"), 5);
+                    game.Click("RankingPanel/btnGold");
+                    game.Frames(() => game.Shows("cTab=0:Gold"), 5);
 
-                    Click("RankingPanel/btnHelp");
-                    Frames(() => Shows("RankHelpPanel"), 2);
-                    Click("RankHelpPanel/helpCom/frameInfo/btnClose");
-                    Frames(() => !Shows("RankHelpPanel"), 2);
+                    game.Click("RankingPanel/btnHelp");
+                    game.Frames(() => game.Shows("RankHelpPanel"), 2);
+                    game.Click("RankHelpPanel/helpCom/frameInfo/btnClose");
+                    game.Frames(() => !game.Shows("RankHelpPanel"), 2);
 
                     // yesterday's third place: 50000 gold once, then the countdown to the next day
-                    Click("RankingPanel/btnReward");
-                    Frames(() => Shows("RewardresultsPanel"), 5);
+                    game.Click("RankingPanel/btnReward");
+                    game.Frames(() => game.Shows("RewardresultsPanel"), 5);
                     Assert.Contains("labGoldCount: label \"60000\"", Host.ScreenTree.Print());
-                    Frames(() => Shows("cSubTab=2:Wait"), 2);
+                    game.Frames(() => game.Shows("cSubTab=2:Wait"), 2);
                     Assert.Contains("后刷新", Host.ScreenTree.Print());
                     lock (server.Lock)
                     {
                         Assert.Equal(60000, server.World.ByUin(100001).Gold);
                     }
-                }
-                finally
-                {
-                    // the program's objects go (no scene comes back), so that other engine tests run on an empty scene
-                    EngineHost.SceneBuilder = builder;
-                    Managers.NetMgr.Inst.Close();
-                    foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
-                    {
-                        UnityEngine.Object.Destroy(go);
-                    }
-                    EngineHost.Frame();
-                    EngineHost.Frame();
                 }
             }
         }

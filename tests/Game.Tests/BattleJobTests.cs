@@ -231,7 +231,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheHudsShortcutsOpenTheShopTheDailyTasksAndTheSettings()
+        public void TheHudsShortcutsOpenTheShopTheGemMallTheDailyTasksAndTheSettings()
         {
             using GameSession s = InBattle();
             Ok(s.Click("BattleHudPanel/autoFire"));
@@ -239,6 +239,10 @@ namespace Game.Tests
             Assert.True(s.Until("BuyPanel", 2), s.Screen());
             Assert.Contains("autoFire: button \"\" Button=1:off", s.Screen()); // a shop turns auto-fire off
             Ok(s.Click("BuyPanel/userInfo/btnBack"));
+            Ok(s.Click("BattleHudPanel/btnExchangeMall"));
+            Assert.True(s.Until("GemMallPanel", 2), s.Screen());
+            Assert.Contains("<- 11300", s.ServerOutput);
+            Ok(s.Click("GemMallPanel/banner/btnBack"));
             Ok(s.Click("BattleHudPanel/btnDailyTask"));
             Assert.True(s.Until("DailyTaskPanel", 2), s.Screen());
             Assert.Contains("<- 10300", s.ServerOutput);

@@ -53,7 +53,7 @@ namespace Game.Tests
             Assert.Equal(1, mgr.GetHeroData(101).skill1);
             Assert.Equal("feiji_2", mgr.GetHeroModelName(205));
             Assert.NotNull(mgr.GetHeroData(GlobalConstants.storyHeroID));
-            Assert.Equal(3, mgr.GetAllHero2Datas().Count);
+            Assert.Equal(4, mgr.GetAllHero2Datas().Count);
             Assert.Equal(1, mgr.GetHero2Data(2).param);
             Assert.Equal(3, mgr.GetAllDailyDatas().Count);
             Assert.Equal("1,2000", mgr.GetDailyData(1).awardcoin);

@@ -7,6 +7,8 @@ using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using Xunit;
+using UnityEngine;
 
 namespace Game.Tests
 {
@@ -268,6 +270,73 @@ namespace Game.Tests
                 }
             }
             throw new Exception("no free port pair");
+        }
+    }
+
+    /// <summary>
+    /// The program and the server stand-in in this process, for jobs no button starts: the test calls the program's own
+    /// code once the lobby is up. Dispose drops the program's objects, so that other engine tests run on an empty scene.
+    /// </summary>
+    public sealed class InProcessGame : IDisposable
+    {
+        public readonly GameServer.Server Server = new GameServer.Server();
+        private readonly Action<string> mBuilder = EngineHost.SceneBuilder;
+
+        public InProcessGame()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            _ = Server.RunTcp(port);
+            _ = new GameServer.Http(Server).Run(port + 1);
+            Managers.NetMgr.SecondIp = "127.0.0.1:" + port;
+            EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "fish-inproc-" + Guid.NewGuid().ToString("N"));
+            EngineHost.SceneBuilder = Host.Scenes.Build;
+        }
+
+        /// <summary>Starts the program and logs in as a guest.</summary>
+        public void ToLobby()
+        {
+            Application.LoadLevel("Logo");
+            Frames(() => Shows("btnStartPlay"), 30);
+            Click("LoginPanel/btnStartPlay");
+            Frames(() => Shows("RoomListPanel"), 20);
+        }
+
+        public void Frames(Func<bool> done, float seconds)
+        {
+            // the server answers in real time: a loaded machine gets at least 10 s of it
+            Stopwatch watch = Stopwatch.StartNew();
+            for (int i = 0; !done() && (i < seconds / EngineHost.FrameTime || watch.Elapsed.TotalSeconds < 10); i++)
+            {
+                EngineHost.Frame();
+                Thread.Sleep(3);
+            }
+            Assert.True(done(), Host.ScreenTree.Print());
+        }
+
+        public bool Shows(string text)
+        {
+            return Host.ScreenTree.Print().Contains(text);
+        }
+
+        public void Click(string path)
+        {
+            Host.Actions.Click(Host.ScreenTree.Find(path));
+            EngineHost.Frame();
+        }
+
+        public void Dispose()
+        {
+            EngineHost.SceneBuilder = mBuilder;
+            Managers.NetMgr.Inst.Close();
+            foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+            {
+                UnityEngine.Object.Destroy(go);
+            }
+            EngineHost.Frame();
+            EngineHost.Frame();
         }
     }
 }

@@ -1,4 +1,12 @@
 using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Core;
+using Core.Panel;
+using FairyGUI;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -355,25 +363,84 @@ namespace Game.Tests
         public void FirstPaymentOpensTheRechargeRewardsWindow()
         {
             using GameSession s = LoggedIn();
-            // the sign-in days come with the activity panel (S2C10700)
-            s.Click("btnActivity");
-            s.Wait(0.5);
             Set(s, "PaidPurchases=1");
             s.Click("btnMall");
             s.Wait(0.3);
             s.Click("list/[0]/btnBuy");
-            // S2C10701 after the first payment: NewPayAwardMgr loads the NGUI window
+            // after the first payment S2C10700 (the sign-in days the window reads) then S2C10701: NewPayAwardMgr loads the NGUI window
             Shows(s, "game_num: label \"100001\"");
             string screen = s.Screen();
             Assert.Contains("game_num: label \"100001\"", screen);
             Assert.Contains("num: label \"第 8 天\"", screen);
             Assert.Contains("btn_1: toggle=on", screen);
+            // nothing sets Menu.goNewPayAward and Start hides the new-pay tab btn_4: C2S10701 is never sent
+            Assert.DoesNotContain("<- 10701", s.ServerOutput);
             // its mall button opens the shop and closes the window
             s.Click("jinbi_kuang/game_num/Sprite");
             s.Wait(0.3);
             screen = s.Screen();
             Assert.DoesNotContain("landingactivitie(Clone)", screen);
             Assert.Contains("BuyPanel", screen);
+        }
+
+        /// <summary>
+        /// J23 in this process (like J33): no button opens ExchangeGoldPanel, so the test opens it by its registered name
+        /// (GemMallModule registers "GemMall.ExchangeGoldPanel") once the program is in the lobby.
+        /// </summary>
+        [Collection("Engine")]
+        public class ExchangeGold
+        {
+            private static GObject Obj(string path)
+            {
+                return (GObject)Host.ScreenTree.Find(path).Target;
+            }
+
+            [Fact]
+            public void GemsBecomeGoldWithinTheSliderRange()
+            {
+                using InProcessGame game = new InProcessGame();
+                lock (game.Server.Lock)
+                {
+                    game.Server.World.Create(SystemInfo.deviceUniqueIdentifier).Gem = 5;
+                }
+                game.ToLobby();
+                Singleton<PanelMgr>.Inst.OpenPanel("ExchangeGoldPanel");
+                game.Frames(() => game.Shows("ExchangeGoldPanel"), 2);
+                // from 1 to the gems held: 1 gem is 100 gold
+                Assert.Contains("allNum: text \"5\"", Host.ScreenTree.Print());
+                Assert.Contains("ExchangeNum: text \"1\"", Host.ScreenTree.Print());
+                Assert.False(Obj("SliderNumAndBtn/btnSub").enabled);
+                // a drag to 0 goes back to 1; a drag to 3 and two steps up reach the gems held
+                GSlider slider = (GSlider)Obj("SliderNumAndBtn/SliderNum");
+                game.Click("SliderNumAndBtn/btnAdd");
+                Assert.Contains("ExchangeNum: text \"2\"", Host.ScreenTree.Print());
+                slider.value = 0;
+                slider.onChanged.Call();
+                Assert.Contains("ExchangeNum: text \"1\"", Host.ScreenTree.Print());
+                Assert.False(Obj("SliderNumAndBtn/btnSub").enabled);
+                slider.value = 3;
+                slider.onChanged.Call();
+                Assert.Contains("兑换[color=#ffec4e]300[/color]金币", Host.ScreenTree.Print());
+                game.Click("SliderNumAndBtn/btnAdd");
+                game.Click("SliderNumAndBtn/btnAdd");
+                Assert.Contains("ExchangeNum: text \"5\"", Host.ScreenTree.Print());
+                Assert.Contains("兑换[color=#ffec4e]500[/color]金币", Host.ScreenTree.Print());
+                Assert.False(Obj("SliderNumAndBtn/btnAdd").enabled);
+
+                game.Click("ExchangeGoldPanel/btnExchange");
+                game.Frames(() => game.Shows("RewardresultsPanel"), 5);
+                game.Frames(() => game.Shows("labGoldCount: label \"10500\""), 2);
+                Assert.Contains("txtCount: text \"500\"", Host.ScreenTree.Print());
+                Assert.Contains("labGemCount: label \"0\"", Host.ScreenTree.Print());
+                Assert.DoesNotContain("ExchangeGoldPanel", Host.ScreenTree.Print());
+                game.Click("RewardresultsPanel/btnOk");
+
+                // no gems left: nothing to exchange
+                Singleton<PanelMgr>.Inst.OpenPanel("ExchangeGoldPanel");
+                game.Frames(() => game.Shows("ExchangeGoldPanel"), 2);
+                Assert.False(Obj("ExchangeGoldPanel/btnExchange").enabled);
+                Assert.False(Obj("SliderNumAndBtn/btnAdd").enabled);
+            }
         }
     }
 }

@@ -21,9 +21,9 @@ public class BaikeList_UI : Core.MonSingleton<BaikeList_UI>, IMonPanel
     public UIScrollView scrollview;
     public UICenterOnChild centerObj;
     private BaikeListTypes curType = BaikeListTypes.BLT_Plane;
-    List<MonsterData> planeDate;
-    List<MonsterData> boatDate;
-    List<MonsterData> specialDate;
+    List<MonsterData> planeDate = new List<MonsterData>();
+    List<MonsterData> boatDate = new List<MonsterData>();
+    List<MonsterData> specialDate = new List<MonsterData>();
     List<MonsterData> masterDate;
 
     GameObject introduce ;
