@@ -118,6 +118,8 @@ namespace Game.Tests
             Assert.True(shots >= 2, s.ServerOutput);
             Ok(s.Click("BattleHudPanel/autoFire"));
             Assert.Contains("Button=1:off", s.Screen());
+            s.Wait(1); // a shot already on its way still reaches the server
+            shots = Count(s.ServerOutput, "<- 10200");
             s.Wait(1);
             Assert.Equal(shots, Count(s.ServerOutput, "<- 10200"));
         }

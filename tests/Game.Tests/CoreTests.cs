@@ -90,22 +90,22 @@ namespace Game.Tests
         public void CallbackVoGetParams()
         {
             var vo = Dispatched(3, "x", true, 2.5f);
-            Assert.Null(vo.GetParams(out int i, out string s, out bool b, out float f));
+            Assert.Equal(string.Empty, vo.GetParams(out int i, out string s, out bool b, out float f));
             Assert.Equal((3, "x", true, 2.5f), (i, s, b, f));
 
             // a wrong type and a short list give an error text
-            Assert.NotNull(vo.GetParams(out string notString));
-            Assert.NotNull(Dispatched(1).GetParams(out int x, out int missing));
+            Assert.NotEmpty(vo.GetParams(out string notString));
+            Assert.NotEmpty(Dispatched(1).GetParams(out int x, out int missing));
             Assert.Equal(0, missing);
 
             // an object[] passed on as one argument (module → panel) is unwrapped
             var nested = Dispatched((object)new object[] { 7, "n" });
-            Assert.Null(nested.GetParams(out int n1, out string n2));
+            Assert.Equal(string.Empty, nested.GetParams(out int n1, out string n2));
             Assert.Equal((7, "n"), (n1, n2));
 
             // numbers convert to enums and other number types
             var num = Dispatched(2, 5);
-            Assert.Null(num.GetParams(out System.DayOfWeek day, out uint u));
+            Assert.Equal(string.Empty, num.GetParams(out System.DayOfWeek day, out uint u));
             Assert.Equal((System.DayOfWeek.Tuesday, 5u), (day, u));
         }
 
@@ -113,11 +113,11 @@ namespace Game.Tests
         public void ParamsHelperGetAndTryGet()
         {
             object[] list = { 5, "t", new List<int> { 1 } };
-            Assert.Null(ParamsHelper.GetParams(list, out int i, out string s));
+            Assert.Equal(string.Empty, ParamsHelper.GetParams(list, out int i, out string s));
             Assert.Equal((5, "t"), (i, s));
-            Assert.NotNull(ParamsHelper.GetParams(list, out string wrong));
-            Assert.NotNull(ParamsHelper.GetParams(new object[0], out int none));
-            Assert.NotNull(ParamsHelper.LastGetParamError);
+            Assert.NotEmpty(ParamsHelper.GetParams(list, out string wrong));
+            Assert.NotEmpty(ParamsHelper.GetParams(new object[0], out int none));
+            Assert.NotEmpty(ParamsHelper.LastGetParamError);
 
             string err = string.Empty;
             Assert.Equal(-1, list.TryGetParam(2, ref err, -1));
@@ -131,9 +131,9 @@ namespace Game.Tests
             Assert.Equal("def", ParamsHelper.TryGetParam((object[])null, 0, ref err, "def"));
 
             Assert.Equal(5, ParamsHelper.TryGetParam((System.Collections.IList)list, 0, 0));
-            Assert.Null(ParamsHelper.LastGetParamError);
+            Assert.Empty(ParamsHelper.LastGetParamError);
             Assert.Null(ParamsHelper.TryGetParam((System.Collections.IList)list, 0, (string)null));
-            Assert.NotNull(ParamsHelper.LastGetParamError);
+            Assert.NotEmpty(ParamsHelper.LastGetParamError);
         }
 
         [Fact]

@@ -90,18 +90,20 @@ namespace Core.Module
         public string GetParams<T1, T2, T3>(out T1 p1, out T2 p2, out T3 p3)
         {
             object[] list = GetParamList(typeof(T1), 3);
-            string err = ParamsHelper.GetParams(list, out p1, out p2);
+            string err = ParamsHelper.GetParam(list, 0, out p1);
+            string err2 = ParamsHelper.GetParam(list, 1, out p2);
             string err3 = ParamsHelper.GetParam(list, 2, out p3);
-            return ParamsHelper.SetError(err ?? err3);
+            return ParamsHelper.SetError(err ?? err2 ?? err3);
         }
 
         public string GetParams<T1, T2, T3, T4>(out T1 p1, out T2 p2, out T3 p3, out T4 p4)
         {
             object[] list = GetParamList(typeof(T1), 4);
-            string err = ParamsHelper.GetParams(list, out p1, out p2);
+            string err = ParamsHelper.GetParam(list, 0, out p1);
+            string err2 = ParamsHelper.GetParam(list, 1, out p2);
             string err3 = ParamsHelper.GetParam(list, 2, out p3);
             string err4 = ParamsHelper.GetParam(list, 3, out p4);
-            return ParamsHelper.SetError(err ?? err3 ?? err4);
+            return ParamsHelper.SetError(err ?? err2 ?? err3 ?? err4);
         }
 
         // Data是DispatchEvent的参数数组; 一个object再经DispatchEvent转发时会被包成object[]{ object[] },

@@ -4,7 +4,7 @@ using System.Collections;
 namespace Core.Utils
 {
     /// <summary>
-    /// 从参数数组中取出类型化的参数. 成功返回null, 失败返回错误描述(同时记在LastGetParamError).
+    /// 从参数数组中取出类型化的参数. 成功返回string.Empty, 失败返回错误描述(同时记在LastGetParamError).
     /// 值类型允许数值之间、数值与枚举之间的转换; 其他类型必须一致.
     /// </summary>
     public static class ParamsHelper
@@ -27,7 +27,7 @@ namespace Core.Utils
         {
             T value;
             string err = SetError(GetParam(list, index, out value));
-            if (err != null)
+            if (err.Length > 0)
             {
                 error = err;
                 return def;
@@ -43,7 +43,7 @@ namespace Core.Utils
                 return def;
             }
             T value;
-            if (SetError(Convert(list[index], index, out value)) != null)
+            if (SetError(Convert(list[index], index, out value)).Length > 0)
             {
                 return def;
             }
@@ -52,8 +52,8 @@ namespace Core.Utils
 
         internal static string SetError(string error)
         {
-            LastGetParamError = error;
-            return error;
+            LastGetParamError = error ?? string.Empty;
+            return LastGetParamError;
         }
 
         internal static string GetParam<T>(object[] list, int index, out T value)

@@ -66,7 +66,7 @@ namespace Module.GemMall.View
             mOwner.AddEventListener("GemMallEvent_SuccessAndClosePromptPanelAndUpdateGem", SetPasswordSuccessHandler);
 
             var sTitle = Param.GetParams<GemMallPopType, OpenPanelParam>(paramList, out mPopType, out mOpenParam);
-            if (!string.IsNullOrEmpty(sTitle))
+            if (sTitle != string.Empty)
             {
                 Close();
                 return false;
