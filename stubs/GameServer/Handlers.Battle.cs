@@ -64,9 +64,10 @@ namespace GameServer
             }
             Prune(room);
             room.Seats[seat] = s;
+            TaskFields(room, out int eventId, out int taskFinish, out float eventTime);
             s.Send(new S2C10102
             {
-                PosId = seat, UserGold = a.Gold, UserGem = a.Gem, Rank = a.Rank,
+                PosId = seat, UserGold = a.Gold, UserGem = a.Gem, Rank = a.Rank, EventId = eventId, TaskFinish = taskFinish, EventTime = eventTime,
                 OtherUser = room.Players.Where(p => p != s).Select(p => UserData(room, p)).ToList(),
                 Monsters = room.Monsters.Select(x => new NormalMonsterData
                 {
@@ -74,6 +75,7 @@ namespace GameServer
                 }).ToList(),
             });
             Others(room, s, new S2C10108 { UserData = new List<GameUserData> { UserData(room, s) } });
+            TaskAnnounce(room, s);
             if (a.ZoneId == 1)
             {
                 s.Send(new S2C11605 { BulletCount = a.DjsBullets, DayRank = a.DjsDayScore > 0 ? 1 : 0, DayScore = a.DjsDayScore, CurScore = a.DjsScore, DayResetInterval = 24 * 3600 });
@@ -87,9 +89,10 @@ namespace GameServer
             BattleRoom room = RoomOf(s);
             if (room == null) return;
             Prune(room);
+            TaskFields(room, out int eventId, out int taskFinish, out float eventTime);
             s.Send(new S2C10203
             {
-                UserGold = s.Account.Gold, Gem = s.Account.Gem, Rank = s.Account.Rank,
+                UserGold = s.Account.Gold, Gem = s.Account.Gem, Rank = s.Account.Rank, EventId = eventId, TaskFinish = taskFinish, EventTime = eventTime,
                 OtherUser = room.Players.Where(p => p != s).Select(p => UserData(room, p)).ToList(),
                 Monsters = room.Monsters.Select(x => new NormalMonsterData { InsId = x.InsId, Id = x.Id, Path = x.Path, WpId = BattleTables.LastWayPoint(x.Path), Speed = World.Config.MonsterSpeed }).ToList(),
             });
@@ -147,6 +150,7 @@ namespace GameServer
                 if (room.ZoneId == 1) a.DjsScore += gold;
                 All(room, new S2C10219 { Uin = a.Uin, InsId = insId, Type = 0, Value = gold, Diamond = 0 });
                 All(room, new S2C10104 { Uin = a.Uin, UserGold = a.Gold });
+                TaskKill(room, s, mon.Id);
                 if (room.ZoneId == 1)
                 {
                     a.DjsDayScore = Math.Max(a.DjsDayScore, a.DjsScore);

@@ -5,13 +5,13 @@ using Core;
 //任务结束
 public class TaskResult : MonoBehaviour
 {
-    public AwardInfo[] awardInfos;
+    public AwardInfo[] awardInfos = new AwardInfo[5];
     private GameObject obj_win;//胜利UI
     private GameObject obj_lost;//失败UI
-    private UILabel[] lab_expNum;
-    private UILabel[] lab_goldNum;
-    private UISprite[] spr_rankSpr;
-    private Transform[] tran_daimTran;
+    private UILabel[] lab_expNum = new UILabel[5];
+    private UILabel[] lab_goldNum = new UILabel[5];
+    private UISprite[] spr_rankSpr = new UISprite[5];
+    private Transform[] tran_daimTran = new Transform[5];
     private bool isWin;
     private GameObject btn_exit;
     private GameObject btn_reTry;
@@ -97,7 +97,7 @@ public class TaskResult : MonoBehaviour
                 }
                 else
                 {
-                    TopCamera.GetInstance().DiamondFly(infos[i].user_id, infos[i].gold, tran_daimTran[i].position, transform.parent.Find("goldinfo_" + i + "/touxiang/other/gold").transform.position);
+                    TopCamera.GetInstance().DiamondFly(infos[i].user_id, infos[i].gold, tran_daimTran[i].position, Endless_UI.GetInstance().transform.Find("goldinfo_" + i + "/touxiang/other/gold").transform.position);
                 }
             }
         }

@@ -218,7 +218,14 @@ public class EndlessMgr : Core.MonSingleton<EndlessMgr>, IBattleMgr
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void LoadBattleTask()
     {
-
+        GlobalClient client = Core.Singleton<GlobalClient>.Inst;
+        TaskController.GetInstance().ClearTask();
+        if (client.eventID > 0)
+        {
+            TaskController.GetInstance().LoadTask(client.eventID);
+            CurTaskData.time = client.eventTime;
+            CurTaskData.Update(client.eventFinish);
+        }
     }
 
     /// <summary>
