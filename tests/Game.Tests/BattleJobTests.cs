@@ -132,7 +132,7 @@ namespace Game.Tests
             Assert.True(s.Until("狂暴已经耗尽，是否使用金币购买", 2), s.Screen());
             Ok(s.Click("MsgBoxPanel/btnOk"));
             Assert.True(s.Until("num: label \"1\"", 3), s.Screen()); // C2S11501 bought one (2000 gold)
-            Assert.Contains("goldinfo_1goldNum: label \"8000\"", s.Screen());
+            Assert.True(s.Until("goldinfo_1goldNum: label \"8000\"", 2), s.Screen());
             Ok(s.Click("skill1"));
             s.Wait(0.5);
             Assert.DoesNotContain("num: label", s.Screen()); // used: none left, its price shows again
