@@ -105,6 +105,8 @@ namespace Host
                     golds.GemPool = new List<GoldFly>();
                     Add("Battle", typeof(Battle));
                     Add("BattleModule", typeof(BattleModule));
+                    // the hero changes of the room's players (S2C10201, its handler turns the cannons in the Battle)
+                    Add("UserModule", typeof(UserModule));
                     // the HUD's gem-mall button (BtnExchangeMallView) acts only while the module exists
                     Add("GemMallModule", typeof(GemMallModule));
                     break;

@@ -233,6 +233,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WithTheVipLevelTheSwitchChangesTheCannon()
+        {
+            using GameSession s = GameSession.Start();
+            Assert.True(s.Until("btnStartPlay", 30), s.Output);
+            Ok(s.Click("LoginPanel/btnStartPlay"));
+            Assert.True(s.Until("RoomListPanel", 20), s.Output);
+            s.ServerGet("/test/set?uin=" + Uin + "&Vip=1");
+            Push(s, 10610, "{\"VipLevel\":1,\"PayCount\":0,\"VipGiftList\":[]}"); // VIP 1, heard in the lobby
+            s.Wait(0.2);
+            Ok(s.Click("RoomListPanel/Room1"));
+            Assert.True(s.Until("BattleHudPanel", 20), s.Output);
+            Ok(s.Click("goldinfo_1/touxiang/1"));
+            Assert.True(s.Until("SwitchVipWeaponPanel", 2), s.Screen());
+            Assert.Contains("ctrlType=1:NO2", s.Screen());          // 雷霆战机 (VIP 1) may be taken
+            Ok(s.Click("SwitchVipWeaponPanel/list/[1]/btn"));
+            // C2S10201 with hero 201 (雷霆战机, level 1); the answer turns the cannon and the list marks it in use
+            s.Wait(0.5);
+            string screen = s.Screen();                              // 基础战机 free again, 雷霆战机 in use
+            Assert.True(screen.IndexOf("ctrlType=1:NO2") < screen.IndexOf("ctrlType=2:NO3"), screen);
+            Assert.Equal(2, Count(s.ServerOutput, "<- 10201"));     // the login's and the switch's
+            Assert.Contains("current hero id: 201", s.Output);
+        }
+
+        [Fact]
         public void TheHudsShortcutsOpenTheShopTheGemMallTheDailyTasksAndTheSettings()
         {
             using GameSession s = InBattle();
