@@ -104,7 +104,7 @@ namespace GameServer
             return WayPoints.TryGetValue(path, out row) ? row.GetProperty("pos").GetArrayLength() - 1 : 0;
         }
 
-        private static Dictionary<int, JsonElement> Load(string table)
+        internal static Dictionary<int, JsonElement> Load(string table)
         {
             Dictionary<int, JsonElement> rows = new Dictionary<int, JsonElement>();
             string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Data", table + ".json");

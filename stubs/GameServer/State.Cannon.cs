@@ -15,22 +15,6 @@ namespace GameServer
     /// <summary>The rows of data_hero2 by hero type: condition (1 gold, 2 rank, 3 VIP) and its param.</summary>
     public static class CannonTables
     {
-        public static readonly Dictionary<int, JsonElement> Types = Load("data_hero2");
-
-        private static Dictionary<int, JsonElement> Load(string table)
-        {
-            Dictionary<int, JsonElement> rows = new Dictionary<int, JsonElement>();
-            string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Data", table + ".json");
-            if (!File.Exists(path)) return rows;
-            JsonElement root = JsonDocument.Parse(File.ReadAllText(path)).RootElement;
-            if (root.ValueKind == JsonValueKind.Object && root.TryGetProperty("data", out JsonElement data)) root = data;
-            if (root.ValueKind != JsonValueKind.Array) return rows;
-            foreach (JsonElement row in root.EnumerateArray())
-            {
-                int id = BattleTables.Int(row, "id");
-                if (id != 0) rows[id] = row.Clone();
-            }
-            return rows;
-        }
+        public static readonly Dictionary<int, JsonElement> Types = BattleTables.Load("data_hero2");
     }
 }

@@ -1,6 +1,5 @@
-using System.Net.Http;
-using System.Text;
 using Xunit;
+using static Game.Tests.BattleJobTests;
 
 namespace Game.Tests
 {
@@ -8,42 +7,11 @@ namespace Game.Tests
     /// prompt 11, whose OK asks C2S10601) and J46's monster encyclopedia BaikeList_UI (the HUD's btnBaike).</summary>
     public class BattleCannonJobTests
     {
-        private const int Uin = 100001; // the first account of a fresh server
-
-        private static GameSession InBattle(string account = null)
-        {
-            GameSession s = GameSession.Start();
-            Assert.True(s.Until("btnStartPlay", 30), s.Output);
-            Ok(s.Click("LoginPanel/btnStartPlay"));
-            Assert.True(s.Until("RoomListPanel", 20), s.Output);
-            if (account != null)
-            {
-                s.ServerGet("/test/set?uin=" + Uin + "&" + account);
-            }
-            Ok(s.Click("RoomListPanel/Room1"));
-            Assert.True(s.Until("BattleHudPanel", 20), s.Output + "\n--- server\n" + s.ServerOutput);
-            return s;
-        }
-
-        private static void Push(GameSession s, int msg, string json)
-        {
-            using var http = new HttpClient();
-            var body = new StringContent(json, Encoding.UTF8, "application/json");
-            string url = "http://127.0.0.1:" + (s.Port + 1) + "/test/push?uin=" + Uin + "&msg=" + msg;
-            Assert.Equal("sent 1", http.PostAsync(url, body).GetAwaiter().GetResult().Content.ReadAsStringAsync().GetAwaiter().GetResult());
-        }
-
-        private static void Ok(string result)
-        {
-            string last = result.Split('\n')[^1];
-            Assert.True(last.StartsWith("ok:") || last.StartsWith("found:"), result);
-        }
-
         [Fact]
         public void ACannonUnlocksForItsGoldAndTooLittleGoldIsRefused()
         {
             // 黄金战机 (data_hero2 id 4) unlocks for 5000 gold; the player has 3000
-            using GameSession s = InBattle("Gold=3000");
+            using GameSession s = InBattle(account: "Gold=3000");
             Push(s, 11100, "{\"Id\":11,\"Type\":1,\"Content\":\"可以解锁新武器了\",\"InsId\":null}");
             Assert.True(s.Until("可以解锁新武器了", 2), s.Screen());
             Ok(s.Click("PopupTips/btnOk"));

@@ -10,10 +10,10 @@ namespace Game.Tests
     /// (x,0,z) is on the screen at (640 + 20.8x, 360 + 20.8(z - 5)).</summary>
     public class BattleJobTests
     {
-        private const int Uin = 100001; // the first account of a fresh server
+        internal const int Uin = 100001; // the first account of a fresh server
 
         /// <summary>A player in room 2's battle; the server first takes the given /test/config and /test/set values.</summary>
-        private static GameSession InBattle(string config = null, string account = null)
+        internal static GameSession InBattle(string config = null, string account = null)
         {
             GameSession s = GameSession.Start();
             if (config != null)
@@ -33,7 +33,7 @@ namespace Game.Tests
         }
 
         /// <summary>Pushes an S2C message (its JSON) to the player through the server's /test/push.</summary>
-        private static void Push(GameSession s, int msg, string json)
+        internal static void Push(GameSession s, int msg, string json)
         {
             using var http = new HttpClient();
             var body = new StringContent(json, Encoding.UTF8, "application/json");
@@ -46,7 +46,7 @@ namespace Game.Tests
             return Regex.Matches(text, Regex.Escape(what)).Count;
         }
 
-        private static void Ok(string result)
+        internal static void Ok(string result)
         {
             string last = result.Split('\n')[^1];
             Assert.True(last.StartsWith("ok:") || last.StartsWith("found:"), result);
