@@ -1,5 +1,6 @@
 using System.Text.RegularExpressions;
 using Xunit;
+using static Game.Tests.GameSession;
 
 namespace Game.Tests
 {
@@ -18,12 +19,6 @@ namespace Game.Tests
             }
             Assert.True(s.Until("btnStartPlay", 30), s.Output);
             return s;
-        }
-
-        private static void Ok(string result)
-        {
-            string last = result.Split('\n')[^1];
-            Assert.True(last.StartsWith("ok:") || last.StartsWith("found:"), result);
         }
 
         /// <summary>Clicks the button and expects the message box text, then closes the box.</summary>

@@ -6,6 +6,7 @@ using System.Threading;
 using Module.Ranking;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.GameSession;
 
 namespace Game.Tests
 {
@@ -21,16 +22,8 @@ namespace Game.Tests
             {
                 s.ServerGet("/test/config?" + config);
             }
-            Assert.True(s.Until("btnStartPlay", 30), s.Output);
-            Ok(s.Click("LoginPanel/btnStartPlay"));
-            Assert.True(s.Until("RoomListPanel", 20), s.Output);
+            s.ToLobby();
             return s;
-        }
-
-        private static void Ok(string result)
-        {
-            string last = result.Split('\n')[^1];
-            Assert.True(last.StartsWith("ok:") || last.StartsWith("found:"), result);
         }
 
         private static void NotTouchable(GameSession s, string path)

@@ -1,5 +1,6 @@
 using Xunit;
 using static Game.Tests.BattleJobTests;
+using static Game.Tests.GameSession;
 
 namespace Game.Tests
 {

@@ -2,6 +2,7 @@ using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Game.Tests.GameSession;
 
 namespace Game.Tests
 {
@@ -20,9 +21,7 @@ namespace Game.Tests
             {
                 s.ServerGet("/test/config?" + config);
             }
-            Assert.True(s.Until("btnStartPlay", 30), s.Output);
-            Ok(s.Click("LoginPanel/btnStartPlay"));
-            Assert.True(s.Until("RoomListPanel", 20), s.Output);
+            s.ToLobby();
             if (account != null)
             {
                 s.ServerGet("/test/set?uin=" + Uin + "&" + account);
@@ -41,16 +40,6 @@ namespace Game.Tests
             Assert.Equal("sent 1", http.PostAsync(url, body).GetAwaiter().GetResult().Content.ReadAsStringAsync().GetAwaiter().GetResult());
         }
 
-        private static int Count(string text, string what)
-        {
-            return Regex.Matches(text, Regex.Escape(what)).Count;
-        }
-
-        internal static void Ok(string result)
-        {
-            string last = result.Split('\n')[^1];
-            Assert.True(last.StartsWith("ok:") || last.StartsWith("found:"), result);
-        }
 
         [Fact]
         public void EnteringSetsUpTheBattleAndAKillPaysTheMonstersGold()
@@ -190,9 +179,7 @@ namespace Game.Tests
             using (s)
             {
                 s.ServerGet("/test/config?MonsterSpeed=0.3");
-                Assert.True(s.Until("btnStartPlay", 30), s.Output);
-                Ok(s.Click("LoginPanel/btnStartPlay"));
-                Assert.True(s.Until("RoomListPanel", 20), s.Output);
+                s.ToLobby();
                 s.ServerGet("/test/set?uin=" + Uin + "&DjsBullets=2&DjsFreeUsed=1&Diamond=10");
                 Push(s, 11209, "{\"Diamond\":10}");
                 Ok(s.Click("RoomListPanel/btnDjs"));
@@ -236,9 +223,7 @@ namespace Game.Tests
         public void WithTheVipLevelTheSwitchChangesTheCannon()
         {
             using GameSession s = GameSession.Start();
-            Assert.True(s.Until("btnStartPlay", 30), s.Output);
-            Ok(s.Click("LoginPanel/btnStartPlay"));
-            Assert.True(s.Until("RoomListPanel", 20), s.Output);
+            s.ToLobby();
             s.ServerGet("/test/set?uin=" + Uin + "&Vip=1");
             Push(s, 10610, "{\"VipLevel\":1,\"PayCount\":0,\"VipGiftList\":[]}"); // VIP 1, heard in the lobby
             s.Wait(0.2);

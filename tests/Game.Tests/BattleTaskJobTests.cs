@@ -11,9 +11,7 @@ namespace Game.Tests
             // the room's task has one of its two kills done; the first 侦察机 waits at the start of way 1, (-20,0,10)
             using GameSession s = GameSession.Start();
             s.ServerGet("/test/config?TaskId=4&TaskDone=1&MonsterSpeed=0.3");
-            Assert.True(s.Until("btnStartPlay", 30), s.Output);
-            s.Click("LoginPanel/btnStartPlay");
-            Assert.True(s.Until("RoomListPanel", 20), s.Output);
+            s.ToLobby();
             s.Click("RoomListPanel/Room1");
             Assert.True(s.Until("killnum: label \"1\"", 20), s.Output + "\n--- server\n" + s.ServerOutput);
             string screen = s.Screen();

@@ -128,6 +128,27 @@ namespace Game.Tests
 
         public string Wait(double seconds) { return Send("wait " + seconds.ToString(System.Globalization.CultureInfo.InvariantCulture), 60000 + (int)(seconds * 1000)); }
         public string Click(string path) { return Send("click " + path); }
+
+        /// <summary>A guest login from the login screen to the lobby (the start button, as a player does).</summary>
+        public void ToLobby()
+        {
+            Assert.True(Until("btnStartPlay", 30), Output);
+            Assert.EndsWith("ok: click LoginPanel/btnStartPlay", Click("LoginPanel/btnStartPlay"));
+            Assert.True(Until("RoomListPanel", 20), Output + "\n--- server\n" + ServerOutput);
+        }
+
+        /// <summary>The command's result line says it was carried out.</summary>
+        public static void Ok(string result)
+        {
+            string last = result.Split('\n')[^1];
+            Assert.True(last.StartsWith("ok:") || last.StartsWith("found:"), result);
+        }
+
+        /// <summary>How often part stands in text (e.g. a message id in the server's log).</summary>
+        public static int Count(string text, string part)
+        {
+            return System.Text.RegularExpressions.Regex.Matches(text, System.Text.RegularExpressions.Regex.Escape(part)).Count;
+        }
         public string Type(string path, string text) { return Send("type " + path + " " + text); }
         public string Select(string path, int index) { return Send("select " + path + " " + index); }
         public string Key(string name) { return Send("key " + name); }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
+using static Game.Tests.GameSession;
 
 namespace Game.Tests
 {
@@ -15,9 +16,7 @@ namespace Game.Tests
         /// <summary>Logs in from the start button; returns the account's uin.</summary>
         private static int Login(GameSession s)
         {
-            Assert.True(s.Until("btnStartPlay", 30), s.Output);
-            s.Click("LoginPanel/btnStartPlay");
-            Assert.True(s.Until("RoomListPanel", 20), s.Output + "\n--- server\n" + s.ServerOutput);
+            s.ToLobby();
             Match m = Regex.Match(s.ServerOutput, @"\[\d+ (\d+)\] -> 10000");
             Assert.True(m.Success, s.ServerOutput);
             return int.Parse(m.Groups[1].Value);
@@ -60,11 +59,6 @@ namespace Game.Tests
                 Thread.Sleep(20);
             }
             return n;
-        }
-
-        private static int Count(string text, string part)
-        {
-            return Regex.Matches(text, Regex.Escape(part)).Count;
         }
 
         [Fact]

@@ -5,6 +5,7 @@ using Data.Model.Item;
 using Module.Item.Enum;
 using Protocol.Item;
 using Xunit;
+using static Game.Tests.GameSession;
 
 namespace Game.Tests
 {
@@ -16,9 +17,7 @@ namespace Game.Tests
 
         private static void Login(GameSession s)
         {
-            Assert.True(s.Until("btnStartPlay", 30), s.Output);
-            s.Click("LoginPanel/btnStartPlay");
-            Assert.True(s.Until("RoomListPanel", 20), s.Output + "\n--- server\n" + s.ServerOutput);
+            s.ToLobby();
             s.Wait(0.5);
         }
 
@@ -40,11 +39,6 @@ namespace Game.Tests
         private static void Expect(GameSession s, string text, double seconds = 5)
         {
             Assert.True(s.Until(text, seconds), text + "\n--- screen\n" + s.Screen() + "\n--- server\n" + s.ServerOutput);
-        }
-
-        private static int Count(string text, string part)
-        {
-            return Regex.Matches(text, Regex.Escape(part)).Count;
         }
 
         private static string Mails(long now)

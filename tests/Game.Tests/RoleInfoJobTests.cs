@@ -8,13 +8,6 @@ namespace Game.Tests
     /// <summary>Role info (issue 14): J31 profile, nickname, head, signature, rank help; J32 phone, passwords, real name.</summary>
     public class RoleInfoJobTests
     {
-        private static void Login(GameSession s)
-        {
-            Assert.True(s.Until("btnStartPlay", 30), s.Output);
-            s.Click("LoginPanel/btnStartPlay");
-            Assert.True(s.Until("RoomListPanel", 20), s.Output + "\n--- server\n" + s.ServerOutput);
-        }
-
         /// <summary>/test/set with each value escaped: "device=x", ("Name", "老兵"), ...</summary>
         private static string Set(GameSession s, string who, params (string, object)[] fields)
         {
@@ -52,7 +45,7 @@ namespace Game.Tests
             // an account with a bound phone, logged into through the profile's switch-account tab
             string uin = Set(s, "device=veteran", ("Phone", "13900000031"), ("Password", "pass1234"), ("Name", "老兵"), ("Gold", 60000),
                 ("ChangeNameCount", 1), ("Rank", 3), ("RankPoint", 700), ("Vip", 1), ("Signature", "旧签名"), ("LastLoginLocation", "广东深圳"));
-            Login(s);
+            s.ToLobby();
             OpenRoleInfo(s);
             s.Click("RoleInfoPanel/tabAccount");
             s.Type("RoleInfoPanel/txtPhone", "13900000031");
@@ -125,7 +118,7 @@ namespace Game.Tests
         public void J32BindPhoneChangePasswordSafePasswordAndRealName()
         {
             using GameSession s = GameSession.Start();
-            Login(s);
+            s.ToLobby();
             OpenRoleInfo(s);
             Assert.Contains("cType=1:unbound", s.Screen());
 
@@ -200,7 +193,7 @@ namespace Game.Tests
         {
             using GameSession s = GameSession.Start();
             Set(s, "device=other", ("Name", "占用名"));
-            Login(s);
+            s.ToLobby();
             OpenRoleInfo(s);
             s.Click("RoleInfoPanel/btnModifyNick");
             Assert.Contains("txtTips: text \"\"", s.Screen()); // the first change is free
@@ -248,7 +241,7 @@ namespace Game.Tests
         {
             using GameSession s = GameSession.Start();
             Set(s, "device=other", ("Phone", "13700000000"), ("Password", "pass1234"));
-            Login(s);
+            s.ToLobby();
             OpenRoleInfo(s);
             // the safe password and the login password both need a bound phone first
             s.Click("RoleInfoPanel/btnPassWord");

@@ -27,9 +27,7 @@ namespace Game.Tests
             {
                 s.ServerGet("/test/config?" + config);
             }
-            Assert.True(s.Until("btnStartPlay", 30), s.Output);
-            Assert.EndsWith("ok: click LoginPanel/btnStartPlay", s.Click("LoginPanel/btnStartPlay"));
-            Assert.True(s.Until("RoomListPanel", 20), s.Output + "\n--- server\n" + s.ServerOutput);
+            s.ToLobby();
             return s;
         }
 

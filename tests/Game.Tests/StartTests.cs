@@ -10,9 +10,7 @@ namespace Game.Tests
         {
             using GameSession s = GameSession.Start();
             // Logo (3 s) -> Open -> Load -> Menu: the status check passes and the start button shows
-            Assert.True(s.Until("btnStartPlay", 30), s.Output);
-            Assert.StartsWith("ok:", s.Click("LoginPanel/btnStartPlay").Split('\n')[^1]);
-            Assert.True(s.Until("RoomListPanel", 20), s.Output + "\n--- server\n" + s.ServerOutput);
+            s.ToLobby();
             string screen = s.Screen();
             // S2C10006: the new device account's name and gold, as the server stand-in keeps them
             Assert.Contains("玩家", screen);
