@@ -25,6 +25,13 @@ namespace FairyGUI
             }
         }
 
+        /// <summary>A title not set yet is the one the view gave the title child.</summary>
+        public static string InitialTitle(GComponent owner, string title)
+        {
+            GObject t = owner.GetChild("title");
+            return t != null && title.Length == 0 ? t.text ?? string.Empty : title;
+        }
+
         public static string GetTitle(GComponent owner, string fallback)
         {
             GObject t = owner.GetChild("title");
@@ -191,11 +198,7 @@ namespace FairyGUI
         public override void ConstructFromXML(XML xml)
         {
             base.ConstructFromXML(xml);
-            GObject t = GetChild("title");
-            if (t != null && mTitle.Length == 0)
-            {
-                mTitle = t.text ?? string.Empty;
-            }
+            mTitle = TitleChild.InitialTitle(this, mTitle);
         }
 
         internal override void SetupBeforeAdd(XmlElement e)
@@ -256,11 +259,7 @@ namespace FairyGUI
         public override void ConstructFromXML(XML xml)
         {
             base.ConstructFromXML(xml);
-            GObject t = GetChild("title");
-            if (t != null && mTitle.Length == 0)
-            {
-                mTitle = t.text ?? string.Empty;
-            }
+            mTitle = TitleChild.InitialTitle(this, mTitle);
         }
 
         internal override void SetupBeforeAdd(XmlElement e)
