@@ -114,7 +114,7 @@ namespace GameServer
         {
             BattleRoom room = RoomOf(s);
             if (room == null) return;
-            int cost = BattleTables.Int(BattleTables.BulletOf(s.Account.HeroId), "cost");
+            int cost = ClientTables.Int(BattleTables.BulletOf(s.Account.HeroId), "cost");
             s.Account.Gold = Math.Max(0, s.Account.Gold - cost);
             if (room.ZoneId == 1 && s.Account.DjsBullets > 0) s.Account.DjsBullets--;
             Others(room, s, new S2C10200 { Uin = s.Account.Uin, X = m.X, Z = m.Z });
@@ -129,8 +129,8 @@ namespace GameServer
             if (room == null || m.InsId == null) return;
             JsonElement bullet;
             BattleTables.Skills.TryGetValue(m.Id, out bullet);
-            int power = Math.Max(1, BattleTables.Int(bullet, "power"));
-            int cost = BattleTables.Int(bullet, "cost");
+            int power = Math.Max(1, ClientTables.Int(bullet, "power"));
+            int cost = ClientTables.Int(bullet, "cost");
             Account a = s.Account;
             foreach (int insId in m.InsId)
             {
@@ -145,7 +145,7 @@ namespace GameServer
                 room.Monsters.Remove(mon);
                 JsonElement cfg;
                 BattleTables.Monsters.TryGetValue(mon.Id, out cfg);
-                int gold = BattleTables.Int(cfg, "gold") * cost;
+                int gold = ClientTables.Int(cfg, "gold") * cost;
                 a.Gold += gold;
                 if (room.ZoneId == 1) a.DjsScore += gold;
                 All(room, new S2C10219 { Uin = a.Uin, InsId = insId, Type = 0, Value = gold, Diamond = 0 });
@@ -316,8 +316,8 @@ namespace GameServer
                 int n = room.NextSummon++;
                 int id = ids[n % ids.Count];
                 JsonElement cfg = BattleTables.Monsters[id];
-                int hp = Math.Max(1, BattleTables.Int(cfg, "hpmin"));
-                float speed = World.Config.MonsterSpeed > 0 ? World.Config.MonsterSpeed : BattleTables.Int(cfg, "velocity");
+                int hp = Math.Max(1, ClientTables.Int(cfg, "hpmin"));
+                float speed = World.Config.MonsterSpeed > 0 ? World.Config.MonsterSpeed : ClientTables.Int(cfg, "velocity");
                 BattleMonster mon = new BattleMonster
                 {
                     InsId = room.NextInsId++, Id = id, Path = paths[n % paths.Count], Hp = hp, HpMax = hp, Born = DateTime.UtcNow,

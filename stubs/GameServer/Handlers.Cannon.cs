@@ -32,8 +32,8 @@ namespace GameServer
             {
                 JsonElement row;
                 CannonTables.Types.TryGetValue(type, out row);
-                int condition = BattleTables.Int(row, "condition");
-                int param = BattleTables.Int(row, "param");
+                int condition = ClientTables.Int(row, "condition");
+                int param = ClientTables.Int(row, "param");
                 if (condition == 1) cost = param;
                 allowed = row.ValueKind == JsonValueKind.Object && !a.Heroes.Contains(type)
                     && (condition == 1 || (condition == 2 && a.Rank >= param) || (condition == 3 && a.Vip >= param));
@@ -42,7 +42,7 @@ namespace GameServer
             {
                 JsonElement hero;
                 allowed = BattleTables.Heroes.TryGetValue(type * 100 + level, out hero);
-                cost = BattleTables.Int(hero, "lvlupNeedGold");
+                cost = ClientTables.Int(hero, "lvlupNeedGold");
             }
             if (!allowed || a.Gold < cost)
             {

@@ -22,7 +22,7 @@ namespace GameServer
             if (!World.Tasks.TryGetValue(room.ZoneId, out task) && World.Config.TaskId > 0 && BattleTables.Tasks.ContainsKey(World.Config.TaskId))
             {
                 JsonElement cfg = BattleTables.Tasks[World.Config.TaskId];
-                task = new BattleTask { Id = World.Config.TaskId, End = DateTime.UtcNow.AddSeconds(BattleTables.Int(cfg, "time") / 30.0) };
+                task = new BattleTask { Id = World.Config.TaskId, End = DateTime.UtcNow.AddSeconds(ClientTables.Int(cfg, "time") / 30.0) };
                 task.Kills[0] = World.Config.TaskDone;
                 World.Tasks[room.ZoneId] = task;
                 if (mTaskTimer == null) mTaskTimer = new Timer(_ => TaskTimeOut(), null, 500, 500);

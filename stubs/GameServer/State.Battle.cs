@@ -70,16 +70,11 @@ namespace GameServer
         public static readonly Dictionary<int, JsonElement> WayPoints = Load("data_waypoint");
         public static readonly Dictionary<int, JsonElement> Tasks = Load("data_task");
 
-        public static int Int(JsonElement row, string name)
-        {
-            return row.ValueKind == JsonValueKind.Object && row.TryGetProperty(name, out JsonElement v) && v.ValueKind == JsonValueKind.Number ? (int)v.GetDouble() : 0;
-        }
-
         /// <summary>The first bullet's cost and power of a hero (type * 100 + level).</summary>
         public static JsonElement BulletOf(int heroId)
         {
             JsonElement hero, skill;
-            if (Heroes.TryGetValue(heroId, out hero) && Skills.TryGetValue(Int(hero, "skill1"), out skill)) return skill;
+            if (Heroes.TryGetValue(heroId, out hero) && Skills.TryGetValue(ClientTables.Int(hero, "skill1"), out skill)) return skill;
             return default(JsonElement);
         }
 
@@ -107,15 +102,10 @@ namespace GameServer
         internal static Dictionary<int, JsonElement> Load(string table)
         {
             Dictionary<int, JsonElement> rows = new Dictionary<int, JsonElement>();
-            string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Data", table + ".json");
-            if (!File.Exists(path)) return rows;
-            JsonElement root = JsonDocument.Parse(File.ReadAllText(path)).RootElement;
-            if (root.ValueKind == JsonValueKind.Object && root.TryGetProperty("data", out JsonElement data)) root = data;
-            if (root.ValueKind != JsonValueKind.Array) return rows;
-            foreach (JsonElement row in root.EnumerateArray())
+            foreach (JsonElement row in ClientTables.Rows(table))
             {
-                int id = Int(row, "id");
-                if (id != 0) rows[id] = row.Clone();
+                int id = ClientTables.Int(row, "id");
+                if (id != 0) rows[id] = row;
             }
             return rows;
         }

@@ -61,22 +61,17 @@ namespace GameServer
         private static List<ItemPrice> LoadItemPrices()
         {
             List<ItemPrice> prices = new List<ItemPrice>();
-            string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Data", "data_item.json");
-            if (!File.Exists(path)) return prices;
-            using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path)))
+            foreach (JsonElement row in ClientTables.Rows("data_item"))
             {
-                foreach (JsonElement row in doc.RootElement.GetProperty("data").EnumerateArray())
+                prices.Add(new ItemPrice
                 {
-                    prices.Add(new ItemPrice
-                    {
-                        Id = Int(row, "id"),
-                        Name = row.GetProperty("name").GetString(),
-                        BuyCost = Int(row, "price"),
-                        BuyCostType = Int(row, "CoinType"),
-                        SellCost = Int(row, "SellCoin"),
-                        SellCostType = Int(row, "SellCoinType"),
-                    });
-                }
+                    Id = ClientTables.Int(row, "id"),
+                    Name = row.GetProperty("name").GetString(),
+                    BuyCost = ClientTables.Int(row, "price"),
+                    BuyCostType = ClientTables.Int(row, "CoinType"),
+                    SellCost = ClientTables.Int(row, "SellCoin"),
+                    SellCostType = ClientTables.Int(row, "SellCoinType"),
+                });
             }
             return prices;
         }

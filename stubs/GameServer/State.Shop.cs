@@ -87,7 +87,7 @@ namespace GameServer
         public static List<int> Column(string table, string field)
         {
             List<int> list = new List<int>();
-            foreach (JsonElement row in Rows(table))
+            foreach (JsonElement row in ClientTables.Rows(table))
             {
                 if (row.TryGetProperty(field, out JsonElement v) && v.ValueKind == JsonValueKind.Number) list.Add(v.GetInt32());
             }
@@ -97,26 +97,11 @@ namespace GameServer
         public static List<string> Strings(string table, string field)
         {
             List<string> list = new List<string>();
-            foreach (JsonElement row in Rows(table))
+            foreach (JsonElement row in ClientTables.Rows(table))
             {
                 if (row.TryGetProperty(field, out JsonElement v) && v.ValueKind == JsonValueKind.String) list.Add(v.GetString());
             }
             return list;
-        }
-
-        private static List<JsonElement> Rows(string table)
-        {
-            string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Data", table + ".json");
-            List<JsonElement> rows = new List<JsonElement>();
-            if (!File.Exists(path)) return rows;
-            using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path)))
-            {
-                if (doc.RootElement.TryGetProperty("data", out JsonElement data) && data.ValueKind == JsonValueKind.Array)
-                {
-                    foreach (JsonElement row in data.EnumerateArray()) rows.Add(row.Clone());
-                }
-            }
-            return rows;
         }
     }
 }

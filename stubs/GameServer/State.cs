@@ -80,13 +80,18 @@ namespace GameServer
         /// <summary>The room limits from the client's room table (Resources/Data/data_roomlist.json), else rooms 1 to 5 with none.</summary>
         private static List<RoomListCfg> LoadRooms()
         {
-            string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Data", "data_roomlist.json");
             List<RoomListCfg> rooms = new List<RoomListCfg>();
-            if (File.Exists(path))
+            foreach (JsonElement row in ClientTables.Rows("data_roomlist"))
             {
-                using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path)))
+                if (row.ValueKind == JsonValueKind.Object && row.TryGetProperty("id", out JsonElement id))
                 {
-                    FindRooms(doc.RootElement, rooms);
+                    rooms.Add(new RoomListCfg
+                    {
+                        Id = id.GetInt32(),
+                        MinOnlineCount = ClientTables.Int(row, "displayPeopleMin"),
+                        MinRank = ClientTables.Int(row, "rankLimitMin"),
+                        MinVipLevel = ClientTables.Int(row, "vipLimitMin"),
+                    });
                 }
             }
             if (rooms.Count == 0)
@@ -94,39 +99,6 @@ namespace GameServer
                 for (int id = 1; id <= 5; id++) rooms.Add(new RoomListCfg { Id = id });
             }
             return rooms;
-        }
-
-        private static void FindRooms(JsonElement e, List<RoomListCfg> rooms)
-        {
-            if (e.ValueKind == JsonValueKind.Array)
-            {
-                foreach (JsonElement row in e.EnumerateArray())
-                {
-                    if (row.ValueKind == JsonValueKind.Object && row.TryGetProperty("id", out JsonElement id))
-                    {
-                        rooms.Add(new RoomListCfg
-                        {
-                            Id = id.GetInt32(),
-                            MinOnlineCount = Int(row, "displayPeopleMin"),
-                            MinRank = Int(row, "rankLimitMin"),
-                            MinVipLevel = Int(row, "vipLimitMin"),
-                        });
-                    }
-                    else FindRooms(row, rooms);
-                }
-            }
-            else if (e.ValueKind == JsonValueKind.Object)
-            {
-                foreach (JsonProperty p in e.EnumerateObject())
-                {
-                    if (rooms.Count == 0) FindRooms(p.Value, rooms);
-                }
-            }
-        }
-
-        private static int Int(JsonElement row, string name)
-        {
-            return row.TryGetProperty(name, out JsonElement v) && v.ValueKind == JsonValueKind.Number ? v.GetInt32() : 0;
         }
     }
 
@@ -173,6 +145,30 @@ namespace GameServer
             };
             a.Mails.Add(mail);
             return mail;
+        }
+    }
+
+    /// <summary>The rows of one of the client's config tables (Resources/Data/&lt;table&gt;.json, {"data":[rows]}); none without the file.</summary>
+    public static class ClientTables
+    {
+        public static List<JsonElement> Rows(string table)
+        {
+            string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Data", table + ".json");
+            List<JsonElement> rows = new List<JsonElement>();
+            if (!File.Exists(path)) return rows;
+            using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path)))
+            {
+                if (doc.RootElement.TryGetProperty("data", out JsonElement data) && data.ValueKind == JsonValueKind.Array)
+                {
+                    foreach (JsonElement row in data.EnumerateArray()) rows.Add(row.Clone());
+                }
+            }
+            return rows;
+        }
+
+        public static int Int(JsonElement row, string name)
+        {
+            return row.ValueKind == JsonValueKind.Object && row.TryGetProperty(name, out JsonElement v) && v.ValueKind == JsonValueKind.Number ? (int)v.GetDouble() : 0;
         }
     }
 }
