@@ -242,7 +242,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheHudsShortcutsOpenTheShopTheGemMallTheDailyTasksAndTheSettings()
+        public void TheHudsShortcutsOpenTheShopTheGemMallTheDailyTasksTheSettingsAndTheCustomerService()
         {
             using GameSession s = InBattle();
             Ok(s.Click("BattleHudPanel/autoFire"));
@@ -259,6 +259,8 @@ namespace Game.Tests
             Assert.Contains("<- 10300", s.ServerOutput);
             Ok(s.Click("miniMenu/btnSet"));
             Assert.True(s.Until("SetPanel", 2), s.Screen());
+            Ok(s.Click("miniMenu/btnService"));
+            Assert.Contains("WebView: " + Module.Common.CommonModule.WebApiKefu, s.Output);
         }
 
         [Fact]

@@ -28,5 +28,18 @@ namespace Game.Tests
             int shots = System.Text.RegularExpressions.Regex.Matches(s.ServerOutput, "<- 10200").Count;
             Assert.Contains("goldinfo_1goldNum: label \"" + (10000 - shots * 10 + 20 + 500) + "\"", s.Screen());
         }
+
+        [Fact]
+        public void EachKillOfTheTasksTargetRaisesItsCounter()
+        {
+            using GameSession s = GameSession.Start();
+            s.ServerGet("/test/config?TaskId=4&MonsterSpeed=0.3");
+            s.ToLobby();
+            s.Click("RoomListPanel/Room1");
+            Assert.True(s.Until("killnum: label \"0\"", 20), s.Output + "\n--- server\n" + s.ServerOutput);
+            s.Send("mouse 224 464 down");
+            Assert.True(s.Until("killnum: label \"1\"", 3), s.Output + "\n--- server\n" + s.ServerOutput);
+            Assert.DoesNotContain("-> 10225", s.ServerOutput); // one of two: the task runs on
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Xunit;
+using static Game.Tests.GameSession;
 
 namespace Game.Tests
 {
@@ -28,6 +29,7 @@ namespace Game.Tests
             Assert.True(s.Until("全体注意，准备迎战！", 2), s.Output);
             s.Click("guide_1(Clone)/duihuakuang/back");
             Assert.True(s.Until("bubble(Clone)", 5), s.Output);
+            Assert.Contains("goldinfo_1goldNum: label \"10000\"", s.Screen()); // the offline seat 1's gold box
             s.Click("bubble(Clone)/back");
             // the hazard warning, then the unlocked hero
             Assert.True(s.Until("WARNING", 5), s.Output);
@@ -38,20 +40,28 @@ namespace Game.Tests
             string server = s.ServerOutput;
             Assert.True(server.IndexOf("<- 10104") < server.IndexOf("<- 10304"), server);
             Assert.DoesNotContain("aside(Clone)", s.Screen());
+            Assert.DoesNotContain("KeyNotFoundException", s.Output);
         }
 
         [Fact]
-        public void TheBombModeStartsFromARoomEntryAndQuitsToTheLobby()
+        public void TheBombModeStartsFromARoomEntryABulletKillsABuildingAndQuitsToTheLobby()
         {
-            using GameSession s = GameSession.Start();
-            Login(s);
+            // a normal visit to room 2 first: the bomb mode keeps that room (room 1 would need grand-prix bullets)
+            using GameSession s = BattleJobTests.InBattle();
+            s.Click("miniMenu/btnQuit");
             Assert.True(s.Until("RoomListPanel", 20), s.Output);
             s.ServerGet("/test/set?uin=" + Uin + "&BombIn=1&Gem=7");
             s.Click("RoomListPanel/Room1"); // room 2
             // C2S10112 -> S2C10101: the Battle scene with the story HUD and BombMgr's city
             Assert.True(s.Until("battle_story", 20), s.Output + "\n--- server\n" + s.ServerOutput);
             Assert.Contains("-> 10101", s.ServerOutput);
-            s.Wait(3);
+            // the city's first building (油库 5 or 炮楼 10 gold a cost) comes by at (-6,0,10): fire at it until it falls
+            s.Send("mouse 515 440 down");
+            s.Wait(1.5);
+            s.Send("mouse 515 440 up");
+            int shots = Count(s.Output, "开炮消耗");
+            string gold = System.Text.RegularExpressions.Regex.Match(s.Screen(), "goldinfo_1goldNum: label \"(\\d+)\"").Groups[1].Value;
+            Assert.Contains(int.Parse(gold) - (10000 - shots * 10), new[] { 50, 100 });
             s.Click("miniMenu/btnShow");
             s.Click("miniMenu/btnQuit");
             Assert.True(s.Until("RoomListPanel", 20), s.Output);

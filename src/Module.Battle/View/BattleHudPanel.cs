@@ -23,7 +23,7 @@ namespace Module.Battle.View
         private UIBaseLeftHelpComp mMiniMenu;
         private BtnDailyTaskView mBtnDailyTask;
         private WebViewBehavior mWebView;
-        private string mKefuUrl;
+        private string mKefuUrl = CommonModule.WebApiKefu;
         private BattleCache mBattleCache;
 
         public override bool CanBack

@@ -307,6 +307,15 @@ public class Skill : MonoBehaviour
 		int num = MonSingleton<Battle>.Inst.HitTestAllMon(point, data.attackRange, MaxMonsterOneShort, ref array);
 		if (num >= 1)
 		{
+			if (GameMgr.curMode != 1)
+			{
+				// 单机：范围内的怪物本地受伤
+				for (int i = 0; i < num; i++)
+				{
+					OnColliderIn(array[i].gameObject, true);
+				}
+				return true;
+			}
 			return OnColliderInOneShot(array);
 		}
 		return false;

@@ -624,7 +624,7 @@ public class Menu : MonSingleton<Menu>
         GameMgr.curIns = 1;
         MonSingleton<ItemModule>.Inst.SetGold(msg.UserGold, null);
         MonSingleton<ItemModule>.Inst.SetGem(msg.Gem, null);
-        Core.Singleton<GlobalClient>.Inst.posID = 0;
+        Core.Singleton<GlobalClient>.Inst.posID = 1;
         GameMgr.lastCurHero = GameMgr.curHero;
         GameMgr.curHero = GlobalConstants.storyHeroID;
         UpdateHeroByRoom();
@@ -640,7 +640,7 @@ public class Menu : MonSingleton<Menu>
     {
         MonSingleton<ItemModule>.Inst.SetGold(msg.UserGold, null);
         MonSingleton<ItemModule>.Inst.SetGem(msg.Gem, null);
-        Core.Singleton<GlobalClient>.Inst.posID = 0;
+        Core.Singleton<GlobalClient>.Inst.posID = 1;
         UpdateHeroByRoom();
         GameMgr.LoadScene("Battle");
         GameMgr.curMode = 3;

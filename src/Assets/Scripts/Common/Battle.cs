@@ -964,11 +964,6 @@ public class Battle : MonSingleton<Battle>
     [MethodImpl(MethodImplOptions.NoInlining)]
     public int HitTestAllMon(Vector3 point, float r, int maxCount, ref Monster[] result)
     {
-        if (Core.MonSingleton<EndlessMgr>.Inst == null)
-        {
-            UnityEngine.Debug.LogWarning("EndlessMgr不存在， HitTestAllMon没有执行");
-            return 0;
-        }
         if (mSkillCollider == null)
         {
             GameObject tmpGameObj = new UnityEngine.GameObject("mSkillCollider");
@@ -985,7 +980,7 @@ public class Battle : MonSingleton<Battle>
 
         BoxCollider[] cls;
         int result_count = 0;
-        List<Monster> monsAll = Core.MonSingleton<EndlessMgr>.Inst.allMonsters;
+        List<Monster> monsAll = Helpers.BattleHelper.GetMonsters();
         int totalMonCount = monsAll.Count;
         for (int i = 0; i < totalMonCount && result_count < maxCount; i++)
         {

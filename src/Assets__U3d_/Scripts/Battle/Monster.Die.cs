@@ -17,6 +17,11 @@ public partial class Monster
         life = 0;
         beKilledUserID = userId;
         Data.AppCache.BattleCache.MonDieTimeMap[insID] = Time.realtimeSinceStartup;
+        // 杀怪任务(type 1)：击落的怪计入任务进度
+        if (GameMgr.doTask && CurTaskData.data.type == 1)
+        {
+            CurTaskData.Kill(data.id);
+        }
 
         if (!string.IsNullOrEmpty(data.soundDie) && AudioMgr.GetInstance() != null)
         {
