@@ -102,9 +102,16 @@ namespace GameServer
         private void OnRoomOut(Session s, C2S10110 m)
         {
             if (s.Account == null) return;
+            RoomOut(s);
+            s.Send(new S2C10110 { UserGold = s.Account.Gold });
+        }
+
+        /// <summary>Out of the room and the lobby's count: C2S10110, or the connection closed.</summary>
+        public void RoomOut(Session s)
+        {
+            if (s.Account == null) return;
             Leave(s);
             s.Account.ZoneId = 0;
-            s.Send(new S2C10110 { UserGold = s.Account.Gold });
         }
 
         // ---------------------------------------------------------------- shots and hits
@@ -213,10 +220,12 @@ namespace GameServer
             s.Send(new S2C10104 { Uin = s.Account.Uin, UserGold = s.Account.Gold });
         }
 
-        /// <summary>C2S10104: UserGold -1 asks for the server's gold; another value is the client's own count (the server keeps its own).</summary>
+        /// <summary>C2S10104: UserGold -1 asks for the server's gold; another value is the client's own count, which the server
+        /// takes from a player without a seat (the story and the bomb mode keep the gold on the client) and else keeps its own.</summary>
         private void OnGoldUpdate(Session s, C2S10104 m)
         {
             if (s.Account == null) return;
+            if (m.UserGold >= 0 && RoomOf(s) == null) s.Account.Gold = m.UserGold;
             s.Send(new S2C10104 { Uin = s.Account.Uin, UserGold = s.Account.Gold });
         }
 
@@ -252,6 +261,7 @@ namespace GameServer
             a.DjsBullets = World.Config.DjsBullets;
             a.DjsScore = 0;
             s.Send(new S2C11604 { Result = 0, BulletCount = a.DjsBullets });
+            s.Send(new Protocol.Attr.S2C11209 { Diamond = a.Diamond });
         }
 
         // ---------------------------------------------------------------- share

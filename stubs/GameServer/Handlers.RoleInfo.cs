@@ -2,7 +2,9 @@
 // as S2C11212), binding a phone (C2S11202 code, C2S11203), the login password (C2S11204), real name (C2S11206) and the
 // exchange safe password (C2S11312 code, C2S11302; S2C11315). An "SMS" is a line "sms PHONE code N" in the output.
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 using System.Text.RegularExpressions;
 using Module.RoleInfo;
 using Protocol.Attr;
@@ -13,10 +15,14 @@ namespace GameServer
     public sealed partial class Handlers
     {
         private static readonly Random mSmsRandom = new Random();
+        private static readonly List<JsonElement> mFaceTable = ClientTables.Rows("data_face");
 
+        /// <summary>A face of data_face whose condition (rank 1xx or VIP 2xx, the level in xx) the account doesn't meet gets no answer.</summary>
         private void OnChangeFace(Session s, C2S11200 m)
         {
             if (s.Account == null) return;
+            int condition = ClientTables.Int(mFaceTable.FirstOrDefault(f => ClientTables.Int(f, "id") == m.FaceId), "condition");
+            if (condition > 0 && (condition / 100 == 1 ? s.Account.Rank : s.Account.Vip) < condition % 100) return;
             if (m.FaceId > 0) s.Account.Face = m.FaceId;
             s.Send(new S2C11200 { FaceId = s.Account.Face });
         }

@@ -241,6 +241,9 @@ namespace GameServer
             reply.Gem = a.Gem;
             reply.HavePendingOrder = a.PendingOrders.Count;
             s.Send(reply);
+            if (reply.Result != (int)Enums.ExchangeResult.ExchangeResult_OK) return;
+            if (good.Type == 1) s.Send(new Protocol.Attr.S2C11207 { Gold = a.Gold });
+            else if (good.Type == 4) s.Send(ItemCounts(a));
         }
 
         private void OnPendingOrders(Session s, C2S11303 m)

@@ -68,7 +68,8 @@ namespace GameServer
             SendLoginPushes(s, a);
         }
 
-        /// <summary>The configuration first (the lobby reads it), then the user info that opens the lobby, items and mails.</summary>
+        /// <summary>The configuration first (the lobby reads it, with the grand prix's hours), then the user info that opens the
+        /// lobby, items and mails.</summary>
         private void SendLoginPushes(Session s, Account a)
         {
             Config c = World.Config;
@@ -80,6 +81,7 @@ namespace GameServer
             s.Send(new S2C10012 { SwitchInfo = switches });
             s.Send(new S2C10013 { RoomListCfg = c.Rooms });
             s.Send(new S2C10014 { OnlineAwardCfg = c.OnlineAwards });
+            s.Send(new Protocol.DJS.S2C11613 { BeginTime = c.DjsBeginTime, EndTime = c.DjsEndTime });
             s.Send(UserInfo(a));
             s.Send(new S2C11500 { Items = a.ItemList() });
             s.Send(new S2C11400 { Mails = a.Mails });

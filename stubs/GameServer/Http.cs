@@ -46,14 +46,36 @@ namespace GameServer
 
         public async Task Run(int port)
         {
-            HttpListener listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
+            HttpListener listener = Listen(port);
             Server.Log("http 127.0.0.1:" + port);
             while (true)
             {
                 HttpListenerContext ctx = await listener.GetContextAsync();
                 _ = Task.Run(() => Answer(ctx));
+            }
+        }
+
+        /// <summary>
+        /// .NET's HttpListener (Unix) fails to start with "Value cannot be null" when a client's connection is already waiting
+        /// on the port as it starts (a client that asks before the server is up); its half-made socket holds the port until
+        /// it is collected, so collect it and start again.
+        /// </summary>
+        private static HttpListener Listen(int port)
+        {
+            for (int tries = 1; ; tries++)
+            {
+                HttpListener listener = new HttpListener();
+                listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                try
+                {
+                    listener.Start();
+                    return listener;
+                }
+                catch (ArgumentNullException) when (tries < 5)
+                {
+                    GC.Collect();
+                    GC.WaitForPendingFinalizers();
+                }
             }
         }
 

@@ -111,6 +111,7 @@ namespace GameServer
         {
             lock (Lock)
             {
+                mTarget.RoomOut(s);
                 Sessions.Remove(s);
             }
         }

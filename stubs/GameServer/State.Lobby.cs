@@ -25,6 +25,8 @@ namespace GameServer
         public int DjsStart = 1;              // S2C11609.Start: the grand prix is open now
         public int DjsBeginDate = 20240101;   // yyyymmdd
         public int DjsEndDate = 20240107;
+        public int DjsBeginTime = 1000;       // S2C11613: the hours of a day, hhmm
+        public int DjsEndTime = 2200;
         public int DjsInterval = 3600;        // seconds until the grand prix closes
         public List<DJSDayRankInfo> DjsDayRanks = Players(25, 5000).Select(p => new DJSDayRankInfo { Uin = p.Uin, Name = p.Name, FaceId = p.FaceId, Score = p.Score, Rank = p.Rank, Vip = p.Vip }).ToList();
         public List<DJSWeekRankInfo> DjsWeekRanks = Players(25, 30000);

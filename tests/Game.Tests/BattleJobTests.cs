@@ -133,6 +133,37 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheBuyBoxClosedWithoutAButtonBuysNothing()
+        {
+            using GameSession s = InBattle();
+            Ok(s.Click("skill1"));
+            Assert.True(s.Until("MsgBoxPanel", 2), s.Screen());
+            Assert.Contains("MsgBoxPanel: ctrlBtnType=3:OkCancel CtrlNextShowCb=0:Show", s.Screen());
+            Ok(s.Key("Escape")); // an OK/cancel box closed so answers Cancel
+            s.Wait(0.5);
+            Assert.DoesNotContain("MsgBoxPanel", s.Screen());
+            Assert.Equal(0, Count(s.ServerOutput, "<- 11501"));
+        }
+
+        [Fact]
+        public void TheLockOnSkillHoldsThePressedMonsterInItsSight()
+        {
+            using GameSession s = InBattle("MonsterSpeed=0.3");
+            Ok(s.Click("skill2"));
+            Assert.True(s.Until("锁定已经耗尽", 2), s.Screen());
+            Ok(s.Click("MsgBoxPanel/btnOk"));
+            Assert.True(s.Until("num: label \"1\"", 3), s.Screen());
+            Ok(s.Click("skill2"));
+            s.Wait(0.5);
+            // pressed on the 侦察机 at (-20,0,10): it is locked (C2S10231) and the sight's line follows it
+            Ok(s.Send("mouse 224 464 down"));
+            s.Wait(0.5);
+            Ok(s.Send("mouse 224 464 up"));
+            Assert.Contains("<- 10231", s.ServerOutput);
+            Assert.DoesNotContain("NullReferenceException", s.Output);
+        }
+
+        [Fact]
         public void AnEmotionGoesThroughTheServerAndShowsItsBubble()
         {
             using GameSession s = InBattle();
@@ -180,7 +211,7 @@ namespace Game.Tests
             {
                 s.ServerGet("/test/config?MonsterSpeed=0.3");
                 s.ToLobby();
-                s.ServerGet("/test/set?uin=" + Uin + "&DjsBullets=2&DjsFreeUsed=1&Diamond=10");
+                s.ServerGet("/test/set?uin=" + Uin + "&DjsBullets=2&DjsFreeUsed=1&Diamond=10&DjsDayScore=5");
                 Push(s, 11209, "{\"Diamond\":10}");
                 Ok(s.Click("RoomListPanel/btnDjs"));
                 Assert.True(s.Until("GrandPrixPanel", 5), s.Screen());
@@ -189,6 +220,7 @@ namespace Game.Tests
                 Assert.True(s.Until("BattleHudPanel", 20), s.Output);
                 Assert.Contains("ctrlMode=1:djs", s.Screen());
                 Assert.Contains("txtBulletCount: text \"2\"", s.Screen());
+                Assert.Contains("ctrlRank=1:king", s.Screen()); // first of the day
                 // both bullets hit the 战斗机 (30 hp) waiting at (20,0,5): none left, none flying -> the round ends
                 Ok(s.Send("mouse 1056 360 down"));
                 s.Wait(0.4);
@@ -202,6 +234,8 @@ namespace Game.Tests
                 Ok(s.Click("MsgBoxPanel/btnOk"));
                 Assert.True(s.Until("txtBulletCount: text \"1000\"", 3), s.Screen());
                 Assert.Contains("<- 11604", s.ServerOutput);
+                Ok(s.Click("miniMenu/btnQuit"));
+                Assert.True(s.Until("labDiamondCount: label \"5\"", 20), s.Screen());
             }
         }
 

@@ -9,10 +9,7 @@ namespace Game.Tests
         public void ARunningTaskShowsItsTargetAndTheLastKillBringsTheResultWithItsAward()
         {
             // the room's task has one of its two kills done; the first 侦察机 waits at the start of way 1, (-20,0,10)
-            using GameSession s = GameSession.Start();
-            s.ServerGet("/test/config?TaskId=4&TaskDone=1&MonsterSpeed=0.3");
-            s.ToLobby();
-            s.Click("RoomListPanel/Room1");
+            using GameSession s = BattleJobTests.InBattle("TaskId=4&TaskDone=1&MonsterSpeed=0.3");
             Assert.True(s.Until("killnum: label \"1\"", 20), s.Output + "\n--- server\n" + s.ServerOutput);
             string screen = s.Screen();
             Assert.Contains("totalnum: label \"/2\"", screen);
@@ -30,12 +27,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TwoTargetsShowInTheWindowAndTheTimeOutShowsTheLostPopupForAWhile()
+        {
+            using GameSession s = BattleJobTests.InBattle("TaskId=1"); // 击落敌机: 5 侦察机 and 10 战斗机 in 2 s
+            Assert.True(s.Until("totalnum: label \"/10\"", 20), s.Output + "\n--- server\n" + s.ServerOutput);
+            Assert.Contains("totalnum: label \"/5\"", s.Screen());
+            Assert.True(s.Until("任务失败", 60), s.Output + "\n--- server\n" + s.ServerOutput); // the server's empty S2C10225
+            s.Wait(2.5);
+            Assert.DoesNotContain("lost(Clone)", s.Screen());
+        }
+
+        [Theory]
+        [InlineData(2, "task_gold(Clone)", "max_num: label \"5000\"")]   // 金币收集
+        [InlineData(3, "hp_progress(Clone)", "max_num: label \"1000\"")] // 击败巨型章鱼
+        public void TheGoldAndTheBossTasksShowTheirWindows(int taskId, string window, string target)
+        {
+            using GameSession s = BattleJobTests.InBattle("TaskId=" + taskId);
+            Assert.True(s.Until(window, 20), s.Output + "\n--- server\n" + s.ServerOutput);
+            Assert.Contains(target, s.Screen());
+            Assert.DoesNotContain("Exception", s.Output);
+        }
+
+        [Fact]
         public void EachKillOfTheTasksTargetRaisesItsCounter()
         {
-            using GameSession s = GameSession.Start();
-            s.ServerGet("/test/config?TaskId=4&MonsterSpeed=0.3");
-            s.ToLobby();
-            s.Click("RoomListPanel/Room1");
+            using GameSession s = BattleJobTests.InBattle("TaskId=4&MonsterSpeed=0.3");
             Assert.True(s.Until("killnum: label \"0\"", 20), s.Output + "\n--- server\n" + s.ServerOutput);
             s.Send("mouse 224 464 down");
             Assert.True(s.Until("killnum: label \"1\"", 3), s.Output + "\n--- server\n" + s.ServerOutput);

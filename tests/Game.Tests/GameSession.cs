@@ -52,7 +52,7 @@ namespace Game.Tests
                         throw new Exception("server stand-in did not start:\n" + s.ServerOutput);
                     }
                 }
-                s.mHost = Launch("Host.dll", "--server 127.0.0.1:" + s.Port + " --data \"" + s.mDataDir + "\"", s.mLines, s.mLock);
+                s.StartHost();
                 return s;
             }
             catch
@@ -60,6 +60,18 @@ namespace Game.Tests
                 s.Dispose();
                 throw;
             }
+        }
+
+        private void StartHost()
+        {
+            mHost = Launch("Host.dll", "--server 127.0.0.1:" + Port + " --data \"" + mDataDir + "\"", mLines, mLock);
+        }
+
+        /// <summary>Ends the program (its connection drops) and starts it again on the same data folder.</summary>
+        public void RestartHost()
+        {
+            Stop(mHost);
+            StartHost();
         }
 
         /// <summary>All the host's output so far.</summary>

@@ -75,6 +75,14 @@ namespace Game.Tests
             s.Wait(3);                                                           // the cut-scene zooms (1 s), then the Battle scene loads
             Assert.Equal(1, Received(s, 10102, 1));                             // BattleModule.OnInit asks for the room's data
             Assert.DoesNotContain("RoomListPanel", s.Screen());
+
+            // the program ends in the battle: its connection drops and the player leaves the room and its count
+            s.RestartHost();
+            Login(s);
+            Assert.True(s.Until("zx 307 r", 2), s.Output);
+            s.Click("btnClassics");
+            s.Click("Room1");
+            Assert.True(s.Until("goldinfo_1goldNum", 20), s.Output);            // seat 1 again
         }
 
         [Fact]
@@ -109,8 +117,7 @@ namespace Game.Tests
         {
             using GameSession s = GameSession.Start();
             int uin = Login(s);
-            Push(s, uin, 11613, ("BeginTime", 1000), ("EndTime", 2200));
-            Assert.True(Shows(s, "txtDjsTime: text \"10:00~22:00\""), s.Output);
+            Assert.True(Shows(s, "txtDjsTime: text \"10:00~22:00\""), s.Output); // S2C11613 with the login pushes
             s.Click("btnDjs");
             Assert.True(s.Until("高手10", 2), s.Output);
             string screen = s.Screen();

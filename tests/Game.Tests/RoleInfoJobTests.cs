@@ -82,10 +82,13 @@ namespace Game.Tests
             s.Select("SelectHeadPanel/listFace", 3);
             Expect(s, "会员等级达到2解锁");
             Assert.Equal(0, Received(s, 11200));
+            s.Click("SelectHeadPanel/btnUnsetPwdOk"); // still picked: the server refuses it
+            s.Wait(1);
+            Assert.DoesNotContain("头像修改成功", s.Screen());
             s.Select("SelectHeadPanel/listFace", 2);
             s.Click("SelectHeadPanel/btnUnsetPwdOk");
             Expect(s, "头像修改成功");
-            Assert.Equal(1, Received(s, 11200));
+            Assert.Equal(2, Received(s, 11200));
 
             // signature: a sensitive word is refused, the text is trimmed, then 60 s must pass
             s.Click("RoleInfoPanel/btnEditorSign");

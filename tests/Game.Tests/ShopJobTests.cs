@@ -104,6 +104,7 @@ namespace Game.Tests
             Exchange(s, 0, "1234");
             Shows(s, "AwardpopPanel");
             Shows(s, "labGemCount: label \"490\"");
+            Shows(s, "labGoldCount: label \"110000\"");
             s.Click("AwardpopPanel/btnOk");
             // the last stock goes to someone else meanwhile
             s.ServerGet("/test/config?MallGoods=" + Uri.EscapeDataString("[{\"GoodsId\":1,\"Price\":10,\"Stock\":0,\"Icon\":1,\"Name\":\"10万金币\",\"Type\":1,\"Units\":100000}]"));

@@ -41,6 +41,11 @@ namespace Game.Tests
             Assert.True(server.IndexOf("<- 10104") < server.IndexOf("<- 10304"), server);
             Assert.DoesNotContain("aside(Clone)", s.Screen());
             Assert.DoesNotContain("KeyNotFoundException", s.Output);
+            Assert.DoesNotContain("特效资源丢失：Prefabs/Particle/chuanpao", s.Output);
+            Assert.DoesNotContain("特效资源丢失：Prefabs/Particle/FeiJiBaoZa02", s.Output);
+            // the story's winnings, reported with C2S10104, stay
+            string gold = System.Text.RegularExpressions.Regex.Match(s.Screen(), "labGoldCount: label \"(\\d+)\"").Groups[1].Value;
+            Assert.True(int.Parse(gold) > 10000, gold);
         }
 
         [Fact]
