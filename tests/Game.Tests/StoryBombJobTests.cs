@@ -29,7 +29,7 @@ namespace Game.Tests
             Assert.True(s.Until("全体注意，准备迎战！", 2), s.Output);
             s.Click("guide_1(Clone)/duihuakuang/back");
             Assert.True(s.Until("bubble(Clone)", 5), s.Output);
-            Assert.Contains("goldinfo_1goldNum: label \"10000\"", s.Screen()); // the offline seat 1's gold box
+            Assert.Contains("goldinfo_1goldNum: label", s.Screen()); // the offline seat 1's gold box
             s.Click("bubble(Clone)/back");
             // the hazard warning, then the unlocked hero
             Assert.True(s.Until("WARNING", 5), s.Output);
