@@ -14,6 +14,12 @@ namespace Game.Tests
             s.Click("LoginPanel/btnStartPlay");
         }
 
+        /// <summary>The number a label of the screen shows.</summary>
+        private static int Number(GameSession s, string label)
+        {
+            return int.Parse(System.Text.RegularExpressions.Regex.Match(s.Screen(), label + ": label \"(\\d+)\"").Groups[1].Value);
+        }
+
         [Fact]
         public void TheStoryPlaysFromTheFirstLoginToItsEndAndTheLobby()
         {
@@ -44,8 +50,8 @@ namespace Game.Tests
             Assert.DoesNotContain("特效资源丢失：Prefabs/Particle/chuanpao", s.Output);
             Assert.DoesNotContain("特效资源丢失：Prefabs/Particle/FeiJiBaoZa02", s.Output);
             // the story's winnings, reported with C2S10104, stay
-            string gold = System.Text.RegularExpressions.Regex.Match(s.Screen(), "labGoldCount: label \"(\\d+)\"").Groups[1].Value;
-            Assert.True(int.Parse(gold) > 10000, gold);
+            int gold = Number(s, "labGoldCount");
+            Assert.True(gold > 10000, gold.ToString());
         }
 
         [Fact]
@@ -65,8 +71,7 @@ namespace Game.Tests
             s.Wait(1.5);
             s.Send("mouse 515 440 up");
             int shots = Count(s.Output, "开炮消耗");
-            string gold = System.Text.RegularExpressions.Regex.Match(s.Screen(), "goldinfo_1goldNum: label \"(\\d+)\"").Groups[1].Value;
-            Assert.Contains(int.Parse(gold) - (10000 - shots * 10), new[] { 50, 100 });
+            Assert.Contains(Number(s, "goldinfo_1goldNum") - (10000 - shots * 10), new[] { 50, 100 });
             s.Click("miniMenu/btnShow");
             s.Click("miniMenu/btnQuit");
             Assert.True(s.Until("RoomListPanel", 20), s.Output);
