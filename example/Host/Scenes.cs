@@ -103,7 +103,8 @@ namespace Host
                     DiamondPool golds = Add("DiamondPool", typeof(DiamondPool)).GetComponent<DiamondPool>();
                     golds.GoldPool = new List<GoldFly>();
                     golds.GemPool = new List<GoldFly>();
-                    Add("Battle", typeof(Battle));
+                    // the holder of the bosses' missiles (the scene's serialized Battle.bossMissile)
+                    Add("Battle", typeof(Battle)).GetComponent<Battle>().bossMissile = new GameObject("BossMissile").transform;
                     Add("BattleModule", typeof(BattleModule));
                     // the hero changes of the room's players (S2C10201, its handler turns the cannons in the Battle)
                     Add("UserModule", typeof(UserModule));

@@ -24,6 +24,15 @@ namespace Game.Tests
             s.Wait(0.5);
             int shots = System.Text.RegularExpressions.Regex.Matches(s.ServerOutput, "<- 10200").Count;
             Assert.Contains("goldinfo_1goldNum: label \"" + (10000 - shots * 10 + 20 + 500) + "\"", s.Screen());
+
+            // the result window closes by itself, the task's windows go with it and the cannon fires again
+            s.Wait(3);
+            string after = s.Screen();
+            Assert.DoesNotContain("jiesuan(Clone)", after);
+            Assert.DoesNotContain("renwu_1(Clone)", after);
+            s.Send("mouse 500 300 down");
+            s.Wait(0.5);
+            Assert.True(GameSession.Count(s.ServerOutput, "<- 10200") > shots, s.ServerOutput);
         }
 
         [Fact]
@@ -40,12 +49,14 @@ namespace Game.Tests
         [Theory]
         [InlineData(2, "task_gold(Clone)", "max_num: label \"5000\"")]   // 金币收集
         [InlineData(3, "hp_progress(Clone)", "max_num: label \"1000\"")] // 击败巨型章鱼
-        public void TheGoldAndTheBossTasksShowTheirWindows(int taskId, string window, string target)
+        public void TheGoldAndTheBossTasksShowTheirWindowsUntilTheTimeOutTakesThemAway(int taskId, string window, string target)
         {
             using GameSession s = BattleJobTests.InBattle("TaskId=" + taskId);
             Assert.True(s.Until(window, 20), s.Output + "\n--- server\n" + s.ServerOutput);
             Assert.Contains(target, s.Screen());
+            Assert.True(s.Until("任务失败", 60), s.Output + "\n--- server\n" + s.ServerOutput); // their short time runs out
             Assert.DoesNotContain("Exception", s.Output);
+            Assert.DoesNotContain(window, s.Screen());
         }
 
         [Fact]

@@ -74,6 +74,7 @@ public class TaskResult : MonoBehaviour
 
     public void UpdateData(int result, AwardInfo[] infos)
     {
+        life = 3;
         if (result == 1)
         {
             Array.Clear(awardInfos, 0, awardInfos.Length);
