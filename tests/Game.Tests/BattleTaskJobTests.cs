@@ -22,7 +22,7 @@ namespace Game.Tests
             s.Send("mouse 224 464 up");
             Assert.Contains("-> 10225", s.ServerOutput);
             s.Wait(0.5);
-            int shots = System.Text.RegularExpressions.Regex.Matches(s.ServerOutput, "<- 10200").Count;
+            int shots = GameSession.Count(s.ServerOutput, "<- 10200");
             Assert.Contains("goldinfo_1goldNum: label \"" + (10000 - shots * 10 + 20 + 500) + "\"", s.Screen());
 
             // the result window closes by itself, the task's windows go with it and the cannon fires again
