@@ -64,6 +64,10 @@ namespace Module.Activities.View
             {
                 m_cType.selectedIndex = 0;
                 mCountDownTime -= Time.realtimeSinceStartup - Data.AppCache.ActivitiesCache.NewbieGift.OnGetCDTime;
+                if (0 > mCountDownTime)
+                {
+                    mCountDownTime = 0;
+                }
                 m_txtDays.text = (mCountDownTime / 86400).ToString();
 
                 var leftTime = (int) mCountDownTime % 86400;
