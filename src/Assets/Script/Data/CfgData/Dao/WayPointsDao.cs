@@ -78,7 +78,7 @@ namespace Data.CfgData.Dao
                 index++;
             }
 
-            return curWayPoint;
+            return points.Length - 1;
         }
 
         public bool GetPosByTime(int pathId, int startWayPoint, float speed, float time, out int endWayPoint, out Vector3 pos)
