@@ -13,6 +13,7 @@ public class UIRenderTexture : UITexture {
 			Debug.LogError("UI3D组件中，" + assetPath + "没有加载成功");
 			return;
 		}
+			DestroyParticle();
 			renderTex = RenderTexture.GetTemporary(256,256,24,RenderTextureFormat.Default);
 			renderTex.hideFlags = HideFlags.DontSave;
 			myCamera = new GameObject().AddComponent<Camera>();
@@ -118,7 +119,17 @@ public class UIRenderTexture : UITexture {
 	{
 		if(myCamera != null)
 		{
+			myCamera.targetTexture = null;
 			Object.Destroy(myCamera.gameObject);
+		}
+		if(renderTex != null)
+		{
+			if(RenderTexture.active == renderTex)
+			{
+				RenderTexture.active = null;
+			}
+			RenderTexture.ReleaseTemporary(renderTex);
+			renderTex = null;
 		}
 	}
 }
