@@ -41,7 +41,7 @@ public class Endless_Content : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		if (curTime >= maxTime)
+		if (curTime > maxTime)
 		{
 			Destroy(this.gameObject);
 			return;
