@@ -162,13 +162,12 @@ public class DailyMgr
 			case 5:
 			case 6:
 			case 7:
-				if (prgArray != null && prgArray.Count > 0)
+				if (prgArray != null)
 				{
-					TaskProgressInfo info = prgArray[0];
 					taskInfo.targets = new TaskInfo[1];
 					taskInfo.targets[0] = new TaskInfo();
 					taskInfo.targets[0].target = int.Parse(taskInfo.data.targetparam1);
-					taskInfo.targets[0].progress = info.progress;
+					taskInfo.targets[0].progress = prgArray.Count > 0 ? prgArray[0].progress : 0;
 					taskInfo.targets[0].icon = taskInfo.data.targeticon;
 					if (local && taskInfo.state == 0 &&
 						taskInfo.targets[0].progress >= taskInfo.targets[0].target)
