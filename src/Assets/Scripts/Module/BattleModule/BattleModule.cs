@@ -331,7 +331,7 @@ namespace Module.Battle
             if (now > grandPrixVo.NextReqDayRankTime)
             {
                 int offset = 25;
-                int startRank = Mathf.Max(grandPrixVo.TodayRanking - offset, 1);
+                int startRank = grandPrixVo.TodayRanking > 100 ? 1 : Mathf.Max(grandPrixVo.TodayRanking - offset, 1);
                 int endRank = Mathf.Min(startRank + 50 - 1, 100);
                 RequestDayRank(startRank, endRank);
             }
