@@ -212,6 +212,9 @@ public class ResMgr : Core.MonSingleton<ResMgr>
         catch (Exception e)
         {
             Console.WriteLine(e.Message);
+            fs.Close();
+            gzi.Close();
+            throw;
         }
         fs.Flush();
         fs.Close();
