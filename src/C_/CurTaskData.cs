@@ -136,7 +136,7 @@ public class CurTaskData {
 			                           target[0][1]);
 			curFinish[1] = Mathf.Min(finish / 100 % 100, 
 			                           target[1][1]);
-			curFinish[2] = Mathf.Min(finish / 100    , 
+			curFinish[2] = Mathf.Min(finish / 10000  , 
 			                           target[2][1]);
 			break;
 		case 2:
