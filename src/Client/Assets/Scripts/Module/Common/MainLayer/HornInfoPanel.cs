@@ -26,6 +26,7 @@ namespace Module.Common.View
             ClearWaitClose();
             mModuleMgr.RemoveNotifyListener( "CommonNotify_RevHornText", ReqHornSucceedHandler );
             mModuleMgr = null;
+            base.Dispose();
         }
 
         private void ClearWaitClose()
