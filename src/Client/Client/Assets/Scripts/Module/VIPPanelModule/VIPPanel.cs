@@ -131,7 +131,6 @@ namespace Module.VIP.View
                 Debug.LogError("shopData == null");
                 return;
             }
-            GameMgr.attentionPoint[4] = false;
 
             vipProperty.m_txtVIP.text = "会员" + (index + 1) + "特权";
             vipProperty.m_txtVIPName.text = "会员" + (index + 1) + "特权礼包";
@@ -198,6 +197,7 @@ namespace Module.VIP.View
             {
                 mVipListDatas.Add(DataMgr.Inst.vipData.data[i]);
             }
+            GameMgr.attentionPoint[4] = false;
             mGlistExtVipData.Data = mVipListDatas;
         }
 
@@ -452,6 +452,7 @@ namespace Module.VIP.View
         {
             SetUserinfo();
             ShowWeapon();
+            GameMgr.attentionPoint[4] = false;
             mGlistExtVipData.Data = mVipListDatas;
         }
 
@@ -511,6 +512,7 @@ namespace Module.VIP.View
         {
             SetUserinfo();
             ShowWeapon();
+            GameMgr.attentionPoint[4] = false;
             mGlistExtVipData.Data = mVipListDatas;
             bool b;
             callbackVo.GetParams(out b);
