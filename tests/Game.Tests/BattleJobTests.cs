@@ -305,6 +305,9 @@ namespace Game.Tests
             Assert.True(s.Until("goldinfo_1goldNum: label \"12345\"", 2), s.Screen());
             Push(s, 11100, "{\"Id\":0,\"Type\":0,\"Content\":\"服务器将于十分钟后维护\",\"InsId\":null}");
             Assert.True(s.Until("服务器将于十分钟后维护", 2), s.Screen());
+            // a second prompt while the first is up takes its place
+            Push(s, 11100, "{\"Id\":0,\"Type\":0,\"Content\":\"维护已推迟\",\"InsId\":null}");
+            Assert.True(s.Until("txtTips: text \"维护已推迟\"", 2), s.Screen());
         }
 
         [Fact]

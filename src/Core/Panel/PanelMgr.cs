@@ -524,7 +524,7 @@ namespace Core.Panel
 
             if (mPanelMap.TryGetValue(panelName, out info))
             {
-                info.Tween.Kill();
+                if (info.Tween != null) info.Tween.Kill();
                 info.Tween = panelGo.TweenFade(0, 0.3f);
             }
 
@@ -683,9 +683,9 @@ namespace Core.Panel
             }
             else
             {
-                box.visible = !box.visible;
+                box.visible = true;
 
-                GameMgr.canAttack = !box.visible;
+                GameMgr.canAttack = false;
             }
 
             //如果预界面是fgui的
@@ -745,6 +745,7 @@ namespace Core.Panel
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OkBox(Enums.PromptEnum type)
         {
+            mBoxTime = 0;
             if (box.data != null)
             {
                 var act = (Action<Enums.PromptEnum>)box.data;
@@ -773,6 +774,7 @@ namespace Core.Panel
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CloseBox(Enums.PromptEnum type)
         {
+            mBoxTime = 0;
             if (box.data != null)
             {
                 var act = (Action<Enums.PromptEnum>)box.data;
