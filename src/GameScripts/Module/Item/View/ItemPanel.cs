@@ -67,7 +67,7 @@ namespace Module.Item.View
 
 		private bool SelectItemById(int itemId)
 		{
-			List<ItemVo> list = mCache.Skills;
+			List<ItemVo> list = AppCache.WarheadCache.IsOpen ? mCache.Skills : mCacheItemVoList;
 			for (int num = list.Count - 1; num >= 0; num--)
 			{
 				if (list[num].Id == itemId)
