@@ -51,6 +51,8 @@ namespace Module.Room.View
 			m_txtHornInput.onFocusOut.Remove(CheckInput);
 			m_txtHornInput.text = string.Empty;
 			m_btnSendHorn.onClick.Remove(SendHornText);
+			mOwner.RemoveEventListener("RoomEvent_CloseHornInputTextPanel", CloseHornHandler);
+			mOwner.RemoveEventListener("RoomEvent_HornTextError", HornTextErrorHandler);
 		}
 
 		#region 判断输入合法性
