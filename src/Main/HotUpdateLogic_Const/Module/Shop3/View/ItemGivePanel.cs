@@ -239,6 +239,11 @@ namespace Module.Item.View
 
         protected override void OnClose()
         {
+            mOwner.RemoveEventListener("ItemNotify_UpdateTradeRate", UpdateTradeRateHandler);
+            mOwner.RemoveEventListener("ItemNotify_UpdateUserNameMap", UpdateUserNameMapHandler);
+            mOwner.RemoveEventListener("UserNotify_PhoneBindChange", PhoneBindChangeHandler);
+            mOwner.RemoveEventListener("UserNotify_SafePwdChange", SafePwdChangeHandler);
+            mOwner.RemoveEventListener("CommonNotify_UpdateSwitch", UpdateSwitchHandler);
             m_btnGoSetup.onClick.Remove(GoSetupPanleHandler);
             m_btnMaxNum.onClick.Remove(SetMaxCount);
             mGiveUserIdTxt.onFocusOut.Remove(UserIdChange);
