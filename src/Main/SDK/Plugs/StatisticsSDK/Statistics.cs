@@ -90,7 +90,7 @@ namespace Module.Statistics
         {
             int change = curLevel - beforeLvl;
             if (change > 0)
-                DCAccount.setLevel(change);
+                DCAccount.setLevel(curLevel);
         }
 
         // 【levelId】关卡名称
