@@ -234,7 +234,10 @@ namespace Module.Battle.View
                 }
             }
 
-            mWebView.LoadURL(mKefuUrl);
+            if (mWebView != null)
+            {
+                mWebView.LoadURL(mKefuUrl);
+            }
         }
 
         private void ShowHideMiniMenu()
