@@ -178,7 +178,7 @@ public class Relievelocked_UI : MonoBehaviour
 		List<HeroData> levelList = new List<HeroData>();
 		for (int i = 0; i < heroDatas.data.Count; i++)
 		{
-			if (heroDatas.data[i].id / 100 == GameMgr.CurHeroType)
+			if (heroDatas.data[i].id / 100 == herO2Date[int.Parse(name[1])].id)
 			{
 				levelList.Add(heroDatas.data[i]);
 			}
