@@ -77,6 +77,10 @@ namespace Module.Hint.View
             {
                 mGListExt.Owner.draggable = false;
             }
+            else
+            {
+                mGListExt.Owner.draggable = true;
+            }
         }
 
         private void SetDataByType(int type)
