@@ -87,8 +87,11 @@ namespace Module.Common.View
 
         protected override void OnDispose()
         {
-            Btn.onRemovedFromStage.Remove(RemoveFromStageHandler);
-            Btn.onClick.Remove(OnClick);
+            if (Btn != null)
+            {
+                Btn.onRemovedFromStage.Remove(RemoveFromStageHandler);
+                Btn.onClick.Remove(OnClick);
+            }
             Btn = null;
         }
     }
