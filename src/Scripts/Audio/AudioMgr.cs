@@ -145,7 +145,7 @@ public class AudioMgr : MonSingleton<AudioMgr>
 
         if (targetAudio != null)
         {
-            targetAudio.source.volume = soundVolume * volume;
+            targetAudio.source.volume = audioOn == 1 ? soundVolume * volume : 0.0f;
             targetAudio.PlayAudioClip(clip, loop, imp);
         }
         return targetAudio;
@@ -240,7 +240,7 @@ public class AudioMgr : MonSingleton<AudioMgr>
 
         if (targetAudio != null)
         {
-            targetAudio.source.volume = soundVolume * volume;
+            targetAudio.source.volume = audioOn == 1 ? soundVolume * volume : 0.0f;
             targetAudio.PlayPlayerClip(clip, loop, imp, this.PlayPlayerClipHandler);
             this.music.source.volume = 0.0f;
         }
@@ -249,7 +249,7 @@ public class AudioMgr : MonSingleton<AudioMgr>
 
     void PlayPlayerClipHandler()
     {
-        this.music.source.volume = this.musicVolume;
+        this.music.source.volume = audioOn == 1 ? this.musicVolume : 0.0f;
     }
 
     //计算播放时间为time的该类型的个数
