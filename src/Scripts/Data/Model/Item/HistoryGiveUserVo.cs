@@ -70,11 +70,6 @@ namespace Data.Model.Item
             string userName;
             mId2NameMap.TryGetValue(userId, out userName);
 
-            if (userName != null)
-            {
-                mId2NameMap.Remove(userId);
-            }
-
             return userName;
         }
 
@@ -83,7 +78,7 @@ namespace Data.Model.Item
             StringBuilder sb = new StringBuilder(5);
             sb.Append(GetUserInfo(0));
 
-            int index = 0;
+            int index = 1;
             for (; index < 5; ++index)
             {
                 string userInfo = GetUserInfo(index);
