@@ -715,7 +715,8 @@ public class Hero : MonoBehaviour
         fuLabel.color = Color.white;
         fuLabel.material.SetColor("_Color", Color.white);
         fuLabel.gameObject.SetActive(true);
-        fuLabel.text = secondSkillBuff.time.ToString();
+        if (secondSkillBuff != null)
+            fuLabel.text = secondSkillBuff.time.ToString();
         if (tweenScale == null)
         {
             tweenScale = fuLabel.GetComponent<TweenScale>();
