@@ -151,7 +151,6 @@ for (int k = 0, p = 0; p < 4; p++)
         else if (k > 0 && vstr[k - 1] != '0')
         {
             s.Append("零壹贰叁肆伍陆柒捌玖"[dig - 48]);
-            hadDecimals = true;
         }
     }
     var str = s.ToString().Trim('零');
