@@ -357,7 +357,7 @@ public class Skill : MonoBehaviour
 			return;
 		}
 		Monster monsterScrip = GlobalFunctions.GetMonsterScrip(other.transform);
-		if (monsterScrip.beLinked || !monsterScrip.enemy || monsterScrip.life <= 0f || monsterScrip.clear)
+		if (monsterScrip == null || monsterScrip.beLinked || !monsterScrip.enemy || monsterScrip.life <= 0f || monsterScrip.clear)
 		{
 			return;
 		}
