@@ -453,7 +453,7 @@ public class StoryStage
             return;
         int busy = 0;
         int count = refCannon.Count;
-        int pick = Random.Range(0, count);
+        int pick = Random.Range(1, count + 1);
         int candicate = -1;
         for (int ss = 0; ss < refCannon.Count; ++ss)
         {
