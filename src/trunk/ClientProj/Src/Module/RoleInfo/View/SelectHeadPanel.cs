@@ -56,14 +56,12 @@ namespace Module.RoleInfo.View
             }
 
             m_face.m_lock.selectedIndex = isLockFace ? 0 : 1;
+            m_face.onClick.Remove(OnClickFace);
+            m_face.data = strCondition;
             if (!isLockFace) return;
 
             //点击事件
-            if (!m_face.onClick.isEmpty)
-                m_face.onClick.Clear();
             m_face.onClick.Add(OnClickFace);
-
-            m_face.data = strCondition;
         }
 
 
@@ -107,7 +105,7 @@ namespace Module.RoleInfo.View
         {
             m_btnRechargeBack.onClick.Remove(Close);
             m_btnUnsetPwdOk.onClick.Remove(OnOk);
-            mOwner.AddEventListener("RoleInfoEvent_CloseSelectHeadPanel", CloseHandler);
+            mOwner.RemoveEventListener("RoleInfoEvent_CloseSelectHeadPanel", CloseHandler);
         }
 
 
