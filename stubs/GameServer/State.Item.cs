@@ -1,4 +1,4 @@
-// Stand-in for the game server: the state of items, trades, gifts and warheads (issue 11: mail, backpack, giving, warheads).
+// Stand-in for the game server: the state of items, trades, gifts and warheads: mail, backpack, giving and warheads.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -4,7 +4,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests
 {
-    /// <summary>The account jobs (issue 9): phone login, user agreement, find password, QQ/WeChat, switch account, return and quit.</summary>
+    /// <summary>The account jobs: phone login, user agreement, find password, QQ/WeChat, switch account, return and quit.</summary>
     public class AccountJobTests
     {
         private const string Phone = "13800138000";

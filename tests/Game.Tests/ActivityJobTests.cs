@@ -10,7 +10,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests
 {
-    /// <summary>The activity jobs (issue 13): daily tasks, online rewards, the landing activity and the rankings.</summary>
+    /// <summary>The activity jobs: daily tasks, online rewards, the landing activity and the rankings.</summary>
     public class ActivityJobTests
     {
         private const string Uin = "100001"; // the first account of a fresh server
@@ -121,7 +121,7 @@ namespace Game.Tests
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(s.ServerOutput, "<- 10703"));
         }
 
-        /// <summary>J33 in this process: the program runs to the lobby, then the caller opens the ranking panel.</summary>
+        /// <summary>The rankings in this process: the program runs to the lobby, then the caller opens the ranking panel.</summary>
         [Collection("Engine")]
         public class Ranking
         {

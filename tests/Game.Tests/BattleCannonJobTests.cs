@@ -4,8 +4,8 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests
 {
-    /// <summary>The battle's NGUI windows (issue 15): J40 unlocking a cannon in Relievelocked_UI (opened by the server's
-    /// prompt 11, whose OK asks C2S10601) and J46's monster encyclopedia BaikeList_UI (the HUD's btnBaike).</summary>
+    /// <summary>The battle's NGUI windows: unlocking a cannon in Relievelocked_UI (opened by the server's
+    /// prompt 11, whose OK asks C2S10601) and the monster encyclopedia BaikeList_UI (the HUD's btnBaike).</summary>
     public class BattleCannonJobTests
     {
         [Fact]

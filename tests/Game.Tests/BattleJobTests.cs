@@ -6,7 +6,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests
 {
-    /// <summary>The battle (issue 15): entering room 2 ("Room1" in the lobby), shooting and hitting, the gold rules of
+    /// <summary>The battle: entering room 2 ("Room1" in the lobby), shooting and hitting, the gold rules of
     /// Battle.Attack, the cannon multiplier and leaving. The Battle scene's cameras look down on (0,0,5); a world point
     /// (x,0,z) is on the screen at (640 + 20.8x, 360 + 20.8(z - 5)).</summary>
     public class BattleJobTests

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Rules of the battle members written for issue 7 (Monster.Die, Hero.Shoot, MonsterPool) and TradePanel's limits.
+    // Rules of the battle members (Monster.Die, Hero.Shoot, MonsterPool) and TradePanel's limits.
     [Collection("Engine")]
     public class BattleRulesTests
     {

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The battle task (issue 15, J42): a room running data_task 4 ("击落侦察机": kill 2 侦察机, award 500 gold).</summary>
+    /// <summary>The battle task: a room running data_task 4 ("击落侦察机": kill 2 侦察机, award 500 gold).</summary>
     public class BattleTaskJobTests
     {
         [Fact]

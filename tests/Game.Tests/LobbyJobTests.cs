@@ -8,7 +8,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests
 {
-    /// <summary>The lobby (issue 10): J9 rooms, J10 grand prix, J11/J12 horn and marquee, J13 notice, J14 kefu, J15 settings, J34 guide.</summary>
+    /// <summary>The lobby: rooms, grand prix, horn and marquee, notice, kefu, settings and the guide.</summary>
     public class LobbyJobTests
     {
         private const string Kefu = "WebView: https://chat8.live800.com/";

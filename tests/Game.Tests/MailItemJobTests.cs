@@ -9,7 +9,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 11: mail (J16), the backpack (J17), giving items (J18), the give records (J19) and warheads (J20).</summary>
+    /// <summary>Mail, the backpack, giving items, the give records and warheads.</summary>
     public class MailItemJobTests
     {
         // the first account a fresh server makes

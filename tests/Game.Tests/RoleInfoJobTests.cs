@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Role info (issue 14): J31 profile, nickname, head, signature, rank help; J32 phone, passwords, real name.</summary>
+    /// <summary>Role info: profile, nickname, head, signature, rank help; phone, passwords, real name.</summary>
     public class RoleInfoJobTests
     {
         /// <summary>/test/set with each value escaped: "device=x", ("Name", "老兵"), ...</summary>

@@ -12,7 +12,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Issue 12 as a player: the gem mall (exchange, orders, addresses), the shop and its purchases (the server stand-in
+    /// The shop jobs as a player: the gem mall (exchange, orders, addresses), the shop and its purchases (the server stand-in
     /// answers unpaid; a test declares a purchase paid with /test/set PaidPurchases), the VIP panel, the newbie gift and
     /// the recharge rewards window.
     /// </summary>
@@ -383,7 +383,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// J23 in this process (like J33): no button opens ExchangeGoldPanel, so the test opens it by its registered name
+        /// The gold exchange in this process (like the rankings): no button opens ExchangeGoldPanel, so the test opens it by its registered name
         /// (GemMallModule registers "GemMall.ExchangeGoldPanel") once the program is in the lobby.
         /// </summary>
         [Collection("Engine")]

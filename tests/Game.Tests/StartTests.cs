@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The start (issue 8): from the logo to the lobby, and the server-down case.</summary>
+    /// <summary>The start: from the logo to the lobby, and the server-down case.</summary>
     public class StartTests
     {
         [Fact]

@@ -3,7 +3,7 @@ using static Game.Tests.GameSession;
 
 namespace Game.Tests
 {
-    /// <summary>The offline modes (issue 16): the story after a first login (J47) and the bomb mode (J48).</summary>
+    /// <summary>The offline modes: the story after a first login and the bomb mode.</summary>
     public class StoryBombJobTests
     {
         private const int Uin = 100001; // the first account of a fresh server
