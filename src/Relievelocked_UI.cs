@@ -36,13 +36,13 @@ public class Relievelocked_UI : MonoBehaviour
 
     private Transform containerObj;
 
-    private List<Hero2Data> herO2Date;
+    private List<Hero2Data> hero2Datas;
 	private SortedList listTmp = new SortedList();
 	[MethodImpl(MethodImplOptions.NoInlining)]
     void Start()
     {
         base.transform.FindChild("damianban/zuanshi_kuang/rmb_num/Sprite").gameObject.SetActive(false);
-        herO2Date = Core.Singleton<DataMgr>.Inst.GetAllHero2Datas();
+        hero2Datas = Core.Singleton<DataMgr>.Inst.GetAllHero2Datas();
 		ListSort();
         aspect = base.transform.FindChild("back").GetComponent<UIWidget>().anchorCamera.aspect;
         if (displayRoot == null)
@@ -141,7 +141,7 @@ public class Relievelocked_UI : MonoBehaviour
 	{
 		string[] name = obj.name.Split('_');
 		clicklist = obj;
-        base.transform.FindChild("weapons_btn/queren/bg1/Label").GetComponent<UILabel>().text = Core.Singleton<DataMgr>.Inst.GetHeroData(GameMgr.CurHeroLv + herO2Date[int.Parse(name[1])].id * 100).name;
+        base.transform.FindChild("weapons_btn/queren/bg1/Label").GetComponent<UILabel>().text = Core.Singleton<DataMgr>.Inst.GetHeroData(GameMgr.CurHeroLv + hero2Datas[int.Parse(name[1])].id * 100).name;
 		GameObject objIntro;
 		foreach (Transform child in displayRoot.transform)
 		{
@@ -149,7 +149,7 @@ public class Relievelocked_UI : MonoBehaviour
 			objIntro.SetActive(false);
 		}
 
-		HeroData intro = Core.Singleton<DataMgr>.Inst.GetHeroData(herO2Date[int.Parse(name[1])].id * 100);
+		HeroData intro = Core.Singleton<DataMgr>.Inst.GetHeroData(hero2Datas[int.Parse(name[1])].id * 100);
 
 		Transform newIntro = displayRoot.transform.FindChild(intro.displayRes + "(Clone)");
 
@@ -178,7 +178,7 @@ public class Relievelocked_UI : MonoBehaviour
 		List<HeroData> levelList = new List<HeroData>();
 		for (int i = 0; i < heroDatas.data.Count; i++)
 		{
-			if (heroDatas.data[i].id / 100 == herO2Date[int.Parse(name[1])].id)
+			if (heroDatas.data[i].id / 100 == hero2Datas[int.Parse(name[1])].id)
 			{
 				levelList.Add(heroDatas.data[i]);
 			}
@@ -190,12 +190,12 @@ public class Relievelocked_UI : MonoBehaviour
 			lsitgrid.transform.parent = introList.transform;
 			lsitgrid.transform.localScale =  new Vector3(1f,1f,1f);
 			lsitgrid.name = "lockedlist_" + string.Format("{0:D3}", lvl);
-			data = Core.Singleton<DataMgr>.Inst.GetHeroData(lvl + herO2Date[int.Parse(name[1])].id * 100);
+			data = Core.Singleton<DataMgr>.Inst.GetHeroData(lvl + hero2Datas[int.Parse(name[1])].id * 100);
 			lsitgrid.transform.FindChild("dadiban/icon").GetComponent<UISprite>().spriteName = data.modelname;
 			lsitgrid.transform.FindChild("dadiban/update_btn/Sprite/cost").GetComponent<UILabel>().text = data.lvlupNeedGold.ToString();
 			lsitgrid.transform.FindChild("dadiban/lvl").GetComponent<UILabel>().text = Core.Singleton<DataMgr>.Inst.GetSkillData(data.id).cost.ToString() + "x";
 			lsitgrid.transform.FindChild("current/Label").GetComponent<UILabel>().text = data.description1;
-			Hero2Data hero2data = Core.Singleton<DataMgr>.Inst.GetHero2Data(herO2Date[int.Parse(name[1])].id);
+			Hero2Data hero2data = Core.Singleton<DataMgr>.Inst.GetHero2Data(hero2Datas[int.Parse(name[1])].id);
 
 			switch (hero2data.condition)
 			{
@@ -239,7 +239,7 @@ public class Relievelocked_UI : MonoBehaviour
 			bool isOwn = false;
 			for (int i1 = 0; i1 < GameMgr.ownHero.Count; i1++)
 			{
-				if (GameMgr.ownHero[i1] == herO2Date[int.Parse(name[1])].id)
+				if (GameMgr.ownHero[i1] == hero2Datas[int.Parse(name[1])].id)
 				{
 					isOwn = true;
 					break;
@@ -248,7 +248,7 @@ public class Relievelocked_UI : MonoBehaviour
 
 			if (!isOwn)
 			{
-				lsitgrid.transform.FindChild("dadiban/icon").GetComponent<UISprite>().spriteName = "vippao_" + herO2Date[int.Parse(name[1])].id + "_g";
+				lsitgrid.transform.FindChild("dadiban/icon").GetComponent<UISprite>().spriteName = "vippao_" + hero2Datas[int.Parse(name[1])].id + "_g";
 				lsitgrid.transform.FindChild("dadiban/update_btn/Sprite").gameObject.SetActive(false);
 				lsitgrid.transform.FindChild("dadiban/lvl").gameObject.SetActive(false);
 				lsitgrid.transform.FindChild("current/Label").GetComponent<UILabel>().text = data.description1;
@@ -308,16 +308,16 @@ public class Relievelocked_UI : MonoBehaviour
 			UnityEngine.Object.DestroyImmediate(item.gameObject);
 		}
 		grid.Reposition();
-        for (int i = 0; i < herO2Date.Count; i++)
+        for (int i = 0; i < hero2Datas.Count; i++)
         {
 			lsitgrid = UIMgr.LoadUI(UIMgr.UiWeaponList, true, false);
 			lsitgrid.transform.parent = grid.transform;
 			lsitgrid.transform.localScale = new Vector3(1f, 1f, 1f);
             lsitgrid.name = "list_" + string.Format("{0:D3}", i);
-            data = Core.Singleton<DataMgr>.Inst.GetHeroData(GameMgr.CurHeroLv + herO2Date[i].id * 100);
+            data = Core.Singleton<DataMgr>.Inst.GetHeroData(GameMgr.CurHeroLv + hero2Datas[i].id * 100);
             lsitgrid.transform.FindChild("icon").GetComponent<UISprite>().spriteName = data.modelname;
             UIEventListener.Get(lsitgrid).onClick = ChangeIntro;
-            int level = herO2Date[i].level;
+            int level = hero2Datas[i].level;
             
             switch (level)
             {
@@ -334,23 +334,23 @@ public class Relievelocked_UI : MonoBehaviour
                         lsitgrid.transform.FindChild("state").GetComponent<UISprite>().spriteName = "wpk2_1";
                         lsitgrid.GetComponent<UISprite>().spriteName = "wpk2";
                         lsitgrid.transform.FindChild("vip").gameObject.SetActive(true);
-                        lsitgrid.transform.FindChild("vip/Label").GetComponent<UILabel>().text = herO2Date[i].param.ToString();
+                        lsitgrid.transform.FindChild("vip/Label").GetComponent<UILabel>().text = hero2Datas[i].param.ToString();
                     } break;
             }
-            if (listNum == herO2Date[i].id - 1)
+            if (listNum == hero2Datas[i].id - 1)
             {
                 lsitgrid.transform.FindChild("state").gameObject.SetActive(true);
                 the1 = i;
             }
-            if (GameMgr.CurHeroType == herO2Date[i].id)
+            if (GameMgr.CurHeroType == hero2Datas[i].id)
             {
                 lsitgrid.transform.FindChild("ok").gameObject.SetActive(true);
             }
-            if (GameMgr.ownHero.Contains(herO2Date[i].id))
+            if (GameMgr.ownHero.Contains(hero2Datas[i].id))
             {
                 lsitgrid.transform.FindChild("locked").gameObject.SetActive(false);
                 lsitgrid.transform.FindChild("new").gameObject.SetActive(false);
-                if (GameMgr.newOwnHero.Contains(herO2Date[i].id))
+                if (GameMgr.newOwnHero.Contains(hero2Datas[i].id))
                 {
                     lsitgrid.transform.FindChild("new").gameObject.SetActive(true);
                 }
@@ -374,15 +374,15 @@ public class Relievelocked_UI : MonoBehaviour
 	public void ListSort()
 	{
 		listTmp.Clear();
-        for (int i = 0; i < herO2Date.Count; i++)
+        for (int i = 0; i < hero2Datas.Count; i++)
         {
-			Hero2Data data = herO2Date[i];
+			Hero2Data data = hero2Datas[i];
             if (data.level == 0)
             {
                 continue;
             }
 			int flag;
-            if (GameMgr.ownHero.Contains(herO2Date[i].id))
+            if (GameMgr.ownHero.Contains(hero2Datas[i].id))
             {
 				flag = 0;
             }
@@ -395,10 +395,10 @@ public class Relievelocked_UI : MonoBehaviour
 			listTmp.Add(temp,data);
 
 		}
-		herO2Date.Clear();
+		hero2Datas.Clear();
 		for (int e = 0; e < listTmp.Count;e++ )
 		{
-			herO2Date.Add((Hero2Data)listTmp.GetByIndex(e));
+			hero2Datas.Add((Hero2Data)listTmp.GetByIndex(e));
 		}
 	}
 	#region 按钮事件
@@ -414,18 +414,18 @@ public class Relievelocked_UI : MonoBehaviour
 	{
 		clicklist = obj;
 		string[] name = clicklist.name.Split('_');
-		Loadlist(herO2Date[int.Parse(name[1])].id - 1);
+		Loadlist(hero2Datas[int.Parse(name[1])].id - 1);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	void UnlockIntro(GameObject obj)
 	{
 		string[] name = clicklist.name.Split('_');
-        Hero2Data data= Core.Singleton<DataMgr>.Inst.GetHero2Data(herO2Date[int.Parse(name[1])].id);
+        Hero2Data data= Core.Singleton<DataMgr>.Inst.GetHero2Data(hero2Datas[int.Parse(name[1])].id);
 		if (data.condition == 1)
 		{
             base.transform.FindChild("weapons_btn/queren/prompt").gameObject.SetActive(true);
             base.transform.FindChild("weapons_btn/queren/prompt/xiaotishimianban/hero").GetComponent<UISprite>().spriteName = obj.transform.parent.FindChild("icon").GetComponent<UISprite>().spriteName;
-            base.transform.FindChild("weapons_btn/queren/prompt/xiaotishimianban/Label").GetComponent<UILabel>().text = "是否花费[EEAD0E]" + Core.Singleton<DataMgr>.Inst.GetHero2Data(herO2Date[int.Parse(name[1])].id).param + "[-]金币解锁";
+            base.transform.FindChild("weapons_btn/queren/prompt/xiaotishimianban/Label").GetComponent<UILabel>().text = "是否花费[EEAD0E]" + Core.Singleton<DataMgr>.Inst.GetHero2Data(hero2Datas[int.Parse(name[1])].id).param + "[-]金币解锁";
             base.transform.FindChild("weapons_btn/queren/prompt/xiaotishimianban/prompt").gameObject.SetActive(false);
 			UIEventListener.Get(base.transform.FindChild("weapons_btn/queren/prompt/xiaotishimianban/promptdetermine_btn").gameObject).onClick = SurePayHero;
             UIEventListener.Get(base.transform.FindChild("weapons_btn/queren/prompt/xiaotishimianban/cancel_btn").gameObject).onClick = ExitSure;
@@ -438,11 +438,11 @@ public class Relievelocked_UI : MonoBehaviour
 		AudioMgr.GetInstance().PlaySound("ok",false,true, 1f,false);
 		string[] name = clicklist.name.Split('_');
 
-		int gold = Core.Singleton<DataMgr>.Inst.GetHero2Data(herO2Date[int.Parse(name[1])].id).param;
+		int gold = Core.Singleton<DataMgr>.Inst.GetHero2Data(hero2Datas[int.Parse(name[1])].id).param;
 		if (GameMgr.gold >= gold)
 		{
 			isAdd=true;
-			Core.Singleton<GlobalClient>.Inst.UnlockHero(0, herO2Date[int.Parse(name[1])].id);
+			Core.Singleton<GlobalClient>.Inst.UnlockHero(0, hero2Datas[int.Parse(name[1])].id);
 			base.transform.FindChild("weapons_btn/queren/prompt").gameObject.SetActive(false);
 		}
 		else
@@ -530,7 +530,7 @@ public class Relievelocked_UI : MonoBehaviour
 	public void ChangeSuccess()
 	{
 		string[] name = clicklist.name.Split('_');
-		Loadlist(herO2Date[int.Parse(name[1])].id - 1);
+		Loadlist(hero2Datas[int.Parse(name[1])].id - 1);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void UnlockedSuccess()
@@ -539,10 +539,10 @@ public class Relievelocked_UI : MonoBehaviour
 
         if (!isUnlocked && isAdd)
         {
-            GameMgr.ownHero.Add(herO2Date[int.Parse(name[1])].id);
+            GameMgr.ownHero.Add(hero2Datas[int.Parse(name[1])].id);
             GameMgr.ownHero.Sort();
         }
-		Loadlist(herO2Date[int.Parse(name[1])].id - 1);
+		Loadlist(hero2Datas[int.Parse(name[1])].id - 1);
 
 		base.transform.FindChild("weapons_btn/queren/successprompt").gameObject.SetActive(true);
 		base.transform.FindChild("weapons_btn/queren/successprompt/content").GetComponent<UILabel>().text = "武器解锁成功！";
