@@ -684,8 +684,6 @@ namespace Core.Panel
             else
             {
                 box.visible = true;
-
-                GameMgr.canAttack = false;
             }
 
             //如果预界面是fgui的
