@@ -212,13 +212,14 @@ public class ResMgr : Core.MonSingleton<ResMgr>
         catch (Exception e)
         {
             Console.WriteLine(e.Message);
-            fs.Close();
-            gzi.Close();
             throw;
         }
-        fs.Flush();
-        fs.Close();
-        gzi.Close();
+        finally
+        {
+            fs.Flush();
+            fs.Close();
+            gzi.Close();
+        }
     }
 
     //更新已下载资源的版本
