@@ -301,6 +301,11 @@ namespace Game.Tests
             Shows(s, "服务器正在处理定单，请稍后再试");
             Assert.True(s.Until("支付失败(2)：1", 30), s.Screen());
             Assert.Equal(4, s.ServerOutput.Split("<- 10604").Length - 1);
+            // a server prompt that sends the player to the cannons closes the mall
+            BattleJobTests.Push(s, 11100, "{\"Id\":11,\"Type\":1,\"Content\":\"去炮台\"}");
+            Box(s, "去炮台");
+            Shows(s, "relievelocked(Clone)");
+            Assert.DoesNotContain("BuyPanel", s.Screen());
         }
 
         [Fact]

@@ -34,7 +34,7 @@ namespace Module.Buy
 
         private BuyCache mCache;
 
-        private bool mMallIsOpen;
+        private bool mMallIsOpen { get { return PanelMgr.Inst.IsOpenPanelByName("BuyPanel"); } }
 
         private uint mBuyIdCount;
 
