@@ -50,6 +50,7 @@ public class SkillPool : MonoBehaviour
             skill = pool[i];
             skill.gameObject.SetActive(true);
             skill.ResetData();
+            (server ? skillsOthers : skillsMine).Add(skill);
             break;
         }
 
