@@ -63,9 +63,9 @@ public class TaskState : MonoBehaviour
                 gameObject.GetComponent<TweenPosition>().from = gameObject.transform.position;
                 gameObject.GetComponent<TweenPosition>().to = spr_tasking[i].transform.position;
                 gameObject.GetComponent<TweenPosition>().PlayForward();
-                Destroy(gameObject, 1.5f);
             }
         }
+        Destroy(gameObject, 1.5f);
     }
 
     private void Update()
