@@ -103,6 +103,8 @@ public class ResMgr : Core.MonSingleton<ResMgr>
         {
             string filename = pair.Key;
             string serverHash = pair.Value;
+            if (!Path.GetFullPath(LOCAL_RES_PATH + filename).StartsWith(Path.GetFullPath(LOCAL_RES_PATH)))
+                continue; //文件名不能指向资源目录之外
             if (!resVersionLocal.ContainsKey(filename))
             {
                 resSyncList.Add(filename);
